@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration.TizenSpecific;
+using DalviNix.ViewModels;
+using Xamarin.Forms.Xaml;
+using DalviNix.Services;
+using DalviNix.Models;
+using SQLite;
+
+namespace DalviNix.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SolnetraRTOPage : ContentPage
+    {
+        /// <summary>
+        /// Field initializer reads databaseFileName, a const, so it has its value before the
+        /// constructor runs.
+        /// </summary>
+        private readonly SQLiteConnection dbConnection = DatabaseService.NewConnection(databaseFileName);
+
+        private int clickTotal;
+        private const string databaseFileName = "AppConfig";
+
+        public IList<Config> Configs { get; private set; }
+        public IList<Seleccionado> Seleccionados { get; private set; }
+
+        /// <summary>
+        /// Builds the selector from rows of Tipo "2". When none exist, one blank entry keeps
+        /// indexing by clickTotal in range, since Configs is never empty.
+        /// </summary>
+        public SolnetraRTOPage()
+        {
+            InitializeComponent();
+            bottomRTO.On<Xamarin.Forms.PlatformConfiguration.Tizen>().SetStyle("bottom");
+            bottomCTN.On<Xamarin.Forms.PlatformConfiguration.Tizen>().SetStyle("bottom");
+            clickTotal = 0;
+
+            Configs = new List<Config>();
+            Seleccionados = new List<Seleccionado>();
+
+
+            var restab = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Tipo = ?", "2");
+
+            if (restab != null)
+            {
+                this.Configs = dbConnection.Query<Config>("SELECT * FROM Config WHERE Tipo = '2' ORDER BY Id ASC");
+
+            }
+            else
+            {
+                var res = new Config();
+                res.Id = 0;
+                res.Tipo = "";
+                res.Name = "";
+                res.Value = "";
+                this.Configs.Add(res);
+            }
+            // Arrows show only when there is more than one entry to step through.
+            flechaDerecha.IsVisible = Configs.Count > 1;
+            flechaIzquierda.IsVisible = Configs.Count > 1;
+
+
+            var select = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2");
+
+            if (select != null)
+            {
+                this.Seleccionados = dbConnection.Query<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = '2' ORDER BY Id ASC");
+                // Shows the first stored selection; clickTotal is always 0 here.
+                label.Text = Seleccionados[clickTotal].Name ?? "";
+
+
+
+            }
+            else
+            {
+                var res = new Seleccionado();
+                res.Id = 0;
+                res.Tipo = "";
+                res.Name = "";
+                res.Value = "";
+                this.Seleccionados.Add(res);
+                label.Text = Configs[clickTotal].Name ?? "";
+            }
+
+
+        }
+
+        private void OnImageButtonClickedRight(object sender, EventArgs e)
+        {
+
+
+
+            // The label shows the entry at the current index before the index moves, so each press
+            // displays and stores the entry reached by the previous press.
+            label.Text = Configs[clickTotal].Name ?? "";
+
+            //Update
+            var db = new Seleccionado
+            {
+                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
+                Name = label.Text,
+                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
+                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
+
+            };
+            // Save changes to the database
+            dbConnection.Update(db);
+
+
+
+            // Wraps forward: with 3 entries the index runs 0, 1, 2, 0.
+            if (clickTotal < Configs.Count - 1)
+            {
+
+                clickTotal++;
+            }
+            else
+            {
+
+                clickTotal = 0;
+            }
+        }
+
+        private void OnImageButtonClickedLeft(object sender, EventArgs e)
+        {
+
+            label.Text = Configs[clickTotal].Name ?? "";
+
+            //Update
+            var db = new Seleccionado
+            {
+                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
+                Name = label.Text,
+                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
+                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
+
+            };
+            // Save changes to the database
+            dbConnection.Update(db);
+
+
+
+            // Wraps backward: from 0 it goes to Configs.Count - 1, e.g. 2 with 3 entries.
+            if (clickTotal > 0)
+            {
+
+                clickTotal--;
+            }
+            else
+            {
+
+                clickTotal = Configs.Count - 1;
+            }
+
+        }
+    }
+}

@@ -1,0 +1,359 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Timers;
+using SolnetraLANRANO.Models;
+using SolnetraLANRANO.Resources;
+using SolnetraLANRANO.Services;
+using RestSharp;
+using SQLite;
+using Tizen.Network.Connection;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Console = System.Console;
+
+namespace SolnetraLANRANO
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class App : Application
+    {
+        public static string MyStatus = "";
+        private const string databaseFileName = "AppConfig";
+        private readonly SQLiteConnection dbConnection = DatabaseService.NewConnection(databaseFileName);
+        private const string DBFileExtension = ".db3";
+        private string LockerID = "";
+        private string OpenerID = "";
+        private string Token = "";
+        private System.Timers.Timer aTimer = new Timer();
+
+        public App()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Runs on the timer thread every ten seconds; its only output is the static MyStatus
+        /// string, which is overwritten on every path.
+        /// </summary>
+        public void SolnetraAction(Uri uriString)
+        {
+         
+            try
+            {
+                ConnectionItem IConnection = ConnectionManager.CurrentConnection;
+                // A disconnected connection is reported before Essentials is asked, and nothing is
+                // requested.
+                if (IConnection.Type == ConnectionType.Disconnected)
+                {
+                    MyStatus = AppResources.NoInternetConnection;
+                    return;
+                }
+                if (Connectivity.NetworkAccess == NetworkAccess.Internet )
+                {
+                    try
+                    {
+                        
+                        var client = new RestClient(uriString);
+                        // Only an Ethernet connection gets the system IPv4 proxy; other connection
+                        // types go direct.
+                        if (IConnection.Type == ConnectionType.Ethernet)
+                        {
+                            string ProxyAddress = ConnectionManager.GetProxy(AddressFamily.IPv4);
+                           
+                            client.Proxy = new WebProxy(ProxyAddress, true);
+                        }
+                        // -1 leaves the request without a client timeout, so a stalled call holds
+                        // this timer tick.
+                        client.Timeout = -1;
+                        var request = new RestRequest(Method.GET);
+                        request.AddHeader("Authorization", "Bearer " + Token);
+
+                        var response = client.Execute(request);
+                        Console.WriteLine(response.Content);
+                        if ((int)response.StatusCode == 200 || (int)response.StatusCode == 204 || (int)response.StatusCode == 404)
+                        {
+                            // An empty 204 body deserializes to null, so the Count checks below
+                            // throw and the outer catch shows the exception message.
+                            IList<JResponse> myDevices = Newtonsoft.Json.JsonConvert.DeserializeObject<IList<JResponse>>(response.Content);
+                            string TempMyLockState = "";
+                            string TempMyOpenState = "";
+                            // Each device is sorted by its type field, "0" into the lock state and
+                            // "2" into the opener state, whatever its position in the list; any
+                            // other type is ignored.
+                            if (myDevices.Count == 2)
+                            {
+                                // If both entries share a type, the second one wins.
+                                if (myDevices[0].type == "0")
+                                {
+                                    TempMyLockState = myDevices[0].state.state;
+                                }
+                                else if (myDevices[0].type == "2")
+                                {
+                                    TempMyOpenState = myDevices[0].state.state;
+                                }
+                                if (myDevices[1].type == "0")
+                                {
+                                    TempMyLockState = myDevices[1].state.state;
+                                }
+                                else if (myDevices[1].type == "2")
+                                {
+                                    TempMyOpenState = myDevices[1].state.state;
+                                }
+                            }
+                            else if (myDevices.Count == 1)
+                            {
+                                if (myDevices[0].type == "0")
+                                {
+                                    TempMyLockState = myDevices[0].state.state;
+                                }
+                                else if (myDevices[0].type == "2")
+                                {
+                                    TempMyOpenState = myDevices[0].state.state;
+                                }
+                            }
+                            // An empty state, from a missing device, falls to the default case, so
+                            // it still yields the default text for that device.
+                            string SremoteWorkstate1 = "";
+                            switch (TempMyLockState)
+                            {
+                                case "0":
+                                    SremoteWorkstate1 = AppResources.MyStatusL0;
+                                    break;
+                                case "1":
+                                    SremoteWorkstate1 = AppResources.MyStatusL1;
+                                    break;
+                                case "2":
+                                    SremoteWorkstate1 = AppResources.MyStatusL2;
+                                    break;
+                                case "3":
+                                    SremoteWorkstate1 = AppResources.MyStatusL3;
+                                    break;
+                                case "4":
+                                    SremoteWorkstate1 = AppResources.MyStatusL4;
+                                    break;
+                                case "5":
+                                    SremoteWorkstate1 = AppResources.MyStatusL5;
+                                    break;
+                                case "6":
+                                    SremoteWorkstate1 = AppResources.MyStatusL6;
+                                    break;
+                                case "7":
+                                    SremoteWorkstate1 = AppResources.MyStatusL7;
+                                    break;
+                                case "253":
+                                    SremoteWorkstate1 = AppResources.MyStatusL253;
+                                    break;
+                                case "254":
+                                    SremoteWorkstate1 = AppResources.MyStatusL254;
+                                    break;
+                                case "255":
+                                    SremoteWorkstate1 = AppResources.MyStatusL255;
+                                    break;
+                                default:
+                                    SremoteWorkstate1 = AppResources.MyStatusLDefault;
+                                    break;
+                            }
+                            string SremoteWorkstate2 = "";
+                            switch (TempMyOpenState)
+                            {
+                                case "0":
+                                    SremoteWorkstate2 = AppResources.MyStatusO0;
+                                    break;
+                                case "1":
+                                    SremoteWorkstate2 = AppResources.MyStatusO1;
+                                    break;
+                                case "2":
+                                    SremoteWorkstate2 = AppResources.MyStatusO2;
+                                    break;
+                                case "3":
+                                    SremoteWorkstate2 = AppResources.MyStatusO3;
+                                    break;
+                                case "4":
+                                    SremoteWorkstate2 = AppResources.MyStatusO4;
+                                    break;
+                                case "5":
+                                    SremoteWorkstate2 = AppResources.MyStatusO5;
+                                    break;
+                                case "6":
+                                    SremoteWorkstate2 = AppResources.MyStatusO6;
+                                    break;
+                                case "7":
+                                    SremoteWorkstate2 = AppResources.MyStatusO7;
+                                    break;
+                                case "253":
+                                    SremoteWorkstate2 = AppResources.MyStatusO253;
+                                    break;
+                                case "254":
+                                    SremoteWorkstate2 = AppResources.MyStatusO254;
+                                    break;
+                                case "255":
+                                    SremoteWorkstate2 = AppResources.MyStatusO255;
+                                    break;
+                                default:
+                                    SremoteWorkstate2 = AppResources.MyStatusODefault;
+                                    break;
+                            }
+                            // Status text is the lock text, then " / " only when both parts are
+                            // non-empty, then the opener text, e.g. lock and opener texts joined
+                            // as "A / B".
+                            MyStatus = "";
+                            MyStatus = SremoteWorkstate1;
+                            if (!string.IsNullOrEmpty(MyStatus) && !string.IsNullOrEmpty(SremoteWorkstate2))
+                            {
+                                MyStatus += " / ";
+                            }
+
+                            MyStatus += SremoteWorkstate2;
+
+                        }
+                        else
+                        {
+
+
+                            // Any other status code is shown as its enum name, or as the number
+                            // when it has no name.
+                            MyStatus = response.StatusCode.ToString();
+
+                        }
+                    }
+                    catch (Exception xe)
+                    {
+                        // Request and parse failures put the exception message into the status
+                        // instead of stopping the timer.
+                        MyStatus = xe.Message;
+                    }
+                }
+                else
+                {
+                    MyStatus = AppResources.NoInternetConnection;
+                }
+            }
+
+            catch (Exception ex)
+            {
+                MyStatus = ex.Message;
+            }
+
+
+        }
+
+        /// <summary>
+        /// Sets the culture from the settings database, loads the token and chosen devices, and
+        /// starts polling only when a lock ID is set.
+        /// </summary>
+        protected override void OnStart()
+        {
+            
+            Uri MyimageUri = new Uri("https://api.solnetra.io/smartlock");
+
+            try
+            {
+                bool result = false;
+                string databasePath = Path.Combine(Tizen.Applications.Application.Current.DirectoryInfo.Data, databaseFileName) + DBFileExtension;
+
+                // A missing database file means the app is not configured: culture falls back to
+                // en-US and the configuration error is shown, with no polling.
+                if (!File.Exists(databasePath))
+                {
+                    result = true;
+                }
+
+                if (result)
+                {
+                    CultureInfo ci = new System.Globalization.CultureInfo("en-US", false);
+                    System.Globalization.CultureInfo.DefaultThreadCurrentCulture = ci;
+                    System.Globalization.CultureInfo.CurrentUICulture = ci;
+                    MyStatus = AppResources.ConfigurationError;
+                }
+                else
+                {
+                    SQLiteConnection connection = DatabaseService.NewConnection(databaseFileName);
+                    // FindWithQuery gives null when no row matches, so a missing active language,
+                    // device or token row throws here and the catch shows its message.
+                    string _lang = connection.FindWithQuery<Language>("select * from Language where Active = ?", true).Value;
+                    CultureInfo ci = new System.Globalization.CultureInfo(_lang, false);
+                    System.Globalization.CultureInfo.DefaultThreadCurrentCulture = ci;
+                    System.Globalization.CultureInfo.CurrentUICulture = ci;
+                    LockerID = connection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "0").Value;
+                    OpenerID = connection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2").Value;
+                    Token = connection.FindWithQuery<Config>("select * from Config where Name = ?", "Token").Value;
+                    // A blank token is reported before device checks, so the token message takes
+                    // priority.
+                    if (string.IsNullOrEmpty(Token.Trim()))
+                    {
+                        MyStatus = AppResources.TokenDefine;
+                    }
+                    else if (string.IsNullOrEmpty(LockerID.Trim()) && string.IsNullOrEmpty(OpenerID.Trim()))
+                    {
+                        MyStatus = AppResources.DeviceError;
+                    }
+                    else
+                    {
+                        // Prefixing "0" lets an empty ID parse as zero; a non-hex ID throws and
+                        // the catch shows its message, so polling never starts. The parsed value
+                        // is not used afterwards.
+                        Int64 smartlockId = Int64.Parse("0" + LockerID.Replace(" ", ""), System.Globalization.NumberStyles.HexNumber);
+                        // An opener chosen without a lock never starts the timer, so its state is
+                        // never polled.
+                        if (!string.IsNullOrEmpty(LockerID.Trim()))
+                        {
+                            // The handler is added on each OnStart; a second call would poll twice
+                            // per tick.
+                            aTimer.Elapsed += (s, e) => {
+                                SolnetraAction(MyimageUri);
+                            };
+                            aTimer.AutoReset = true;
+                            // Interval is in milliseconds: 10000 is ten seconds, and the first
+                            // request only comes after the first interval.
+                            aTimer.Interval = 10000;
+                            aTimer.Enabled = true;
+                        }
+                    }
+
+                }
+            }
+
+            catch (Exception ex)
+            {
+                MyStatus = ex.Message;
+            }
+
+        }
+
+        /// <summary>
+        /// Stopping here and starting in OnResume pauses polling while the app sleeps.
+        /// </summary>
+        protected override void OnSleep()
+        {
+            aTimer.Stop();
+        }
+
+        /// <summary>
+        /// The language is read again so a change made while asleep is applied before polling
+        /// resumes.
+        /// </summary>
+        protected override void OnResume()
+        {
+            try
+            {
+                // This opens a new connection on each resume, and a missing database file throws
+                // into the catch.
+                string _lang = DatabaseService.NewConnection(databaseFileName).FindWithQuery<Language>("select * from Language where Active = ?", true).Value;
+                CultureInfo ci = new System.Globalization.CultureInfo(_lang, false);
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = ci;
+                System.Globalization.CultureInfo.CurrentUICulture = ci;
+                // Start also runs when OnStart never set up a handler, which leaves a running
+                // timer with nothing to do.
+                aTimer.Start();
+            }
+
+            catch (Exception ex)
+            {
+                MyStatus = ex.Message;
+            }
+        }
+    }
+}
