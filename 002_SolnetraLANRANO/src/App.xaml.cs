@@ -4,9 +4,9 @@ using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Timers;
-using SolnetraLANRANO.Models;
-using SolnetraLANRANO.Resources;
-using SolnetraLANRANO.Services;
+using DalviNix.Models;
+using DalviNix.Resources;
+using DalviNix.Services;
 using RestSharp;
 using SQLite;
 using Tizen.Network.Connection;
@@ -22,7 +22,6 @@ namespace SolnetraLANRANO
     {
         public static string MyStatus = "";
         private const string databaseFileName = "AppConfig";
-        private readonly SQLiteConnection dbConnection = DatabaseService.NewConnection(databaseFileName);
         private const string DBFileExtension = ".db3";
         private string LockerID = "";
         private string OpenerID = "";

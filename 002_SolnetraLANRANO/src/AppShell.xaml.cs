@@ -1,4 +1,4 @@
-using SolnetraLANRANO.Resources;
+using DalviNix.Resources;
 using SolnetraLANRANO.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -221,5 +221,140 @@ namespace DalviNix.Resources
         {
             get { return ResourceManager.GetString("Vibration", resourceCulture); }
         }
+
+        internal static string ConfigurationError
+        {
+            get { return ResourceManager.GetString("ConfigurationError", resourceCulture); }
+        }
+
+        internal static string TokenDefine
+        {
+            get { return ResourceManager.GetString("TokenDefine", resourceCulture); }
+        }
+
+        internal static string DeviceError
+        {
+            get { return ResourceManager.GetString("DeviceError", resourceCulture); }
+        }
+
+        internal static string MyStatusL0
+        {
+            get { return ResourceManager.GetString("MyStatusL0", resourceCulture); }
+        }
+
+        internal static string MyStatusL1
+        {
+            get { return ResourceManager.GetString("MyStatusL1", resourceCulture); }
+        }
+
+        internal static string MyStatusL2
+        {
+            get { return ResourceManager.GetString("MyStatusL2", resourceCulture); }
+        }
+
+        internal static string MyStatusL3
+        {
+            get { return ResourceManager.GetString("MyStatusL3", resourceCulture); }
+        }
+
+        internal static string MyStatusL4
+        {
+            get { return ResourceManager.GetString("MyStatusL4", resourceCulture); }
+        }
+
+        internal static string MyStatusL5
+        {
+            get { return ResourceManager.GetString("MyStatusL5", resourceCulture); }
+        }
+
+        internal static string MyStatusL6
+        {
+            get { return ResourceManager.GetString("MyStatusL6", resourceCulture); }
+        }
+
+        internal static string MyStatusL7
+        {
+            get { return ResourceManager.GetString("MyStatusL7", resourceCulture); }
+        }
+
+        internal static string MyStatusL253
+        {
+            get { return ResourceManager.GetString("MyStatusL253", resourceCulture); }
+        }
+
+        internal static string MyStatusL254
+        {
+            get { return ResourceManager.GetString("MyStatusL254", resourceCulture); }
+        }
+
+        internal static string MyStatusL255
+        {
+            get { return ResourceManager.GetString("MyStatusL255", resourceCulture); }
+        }
+
+        internal static string MyStatusLDefault
+        {
+            get { return ResourceManager.GetString("MyStatusLDefault", resourceCulture); }
+        }
+
+        internal static string MyStatusO0
+        {
+            get { return ResourceManager.GetString("MyStatusO0", resourceCulture); }
+        }
+
+        internal static string MyStatusO1
+        {
+            get { return ResourceManager.GetString("MyStatusO1", resourceCulture); }
+        }
+
+        internal static string MyStatusO2
+        {
+            get { return ResourceManager.GetString("MyStatusO2", resourceCulture); }
+        }
+
+        internal static string MyStatusO3
+        {
+            get { return ResourceManager.GetString("MyStatusO3", resourceCulture); }
+        }
+
+        internal static string MyStatusO4
+        {
+            get { return ResourceManager.GetString("MyStatusO4", resourceCulture); }
+        }
+
+        internal static string MyStatusO5
+        {
+            get { return ResourceManager.GetString("MyStatusO5", resourceCulture); }
+        }
+
+        internal static string MyStatusO6
+        {
+            get { return ResourceManager.GetString("MyStatusO6", resourceCulture); }
+        }
+
+        internal static string MyStatusO7
+        {
+            get { return ResourceManager.GetString("MyStatusO7", resourceCulture); }
+        }
+
+        internal static string MyStatusO253
+        {
+            get { return ResourceManager.GetString("MyStatusO253", resourceCulture); }
+        }
+
+        internal static string MyStatusO254
+        {
+            get { return ResourceManager.GetString("MyStatusO254", resourceCulture); }
+        }
+
+        internal static string MyStatusO255
+        {
+            get { return ResourceManager.GetString("MyStatusO255", resourceCulture); }
+        }
+
+        internal static string MyStatusODefault
+        {
+            get { return ResourceManager.GetString("MyStatusODefault", resourceCulture); }
+        }
     }
 }

@@ -75,7 +75,7 @@ namespace DalviNix.ViewModels
                                 var client = new RestClient(uriString);
                                 if (NetStatus.Type == ConnectionType.Proxy)
                                 {
-                                    string proxy = ConnectionManager.GetProxy(AddressFamily.IpV4);
+                                    string proxy = ConnectionManager.GetProxy(AddressFamily.IPv4);
                                     client.Proxy = new System.Net.WebProxy(proxy, true);
                                 }
                                 // A timeout of -1 lets the request wait without limit, so a

@@ -1,4 +1,3 @@
-using DalviNix.Behaviors;
 using DalviNix.Models;
 using DalviNix.Mvvm;
 using DalviNix.Resources;

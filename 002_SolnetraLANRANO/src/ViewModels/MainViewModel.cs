@@ -1,6 +1,6 @@
-using SolnetraLANRANO.Models;
-using SolnetraLANRANO.Mvvm;
-using SolnetraLANRANO.Resources;
+using DalviNix.Models;
+using DalviNix.Mvvm;
+using DalviNix.Resources;
 using Tizen.Applications.Messages;
 using Xamarin.Forms;
 

@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
 using System.Windows.Input;
-using SolnetraLANRANO.Models;
-using SolnetraLANRANO.Resources;
-using SolnetraLANRANO.Services;
+using DalviNix.Models;
+using DalviNix.Resources;
+using DalviNix.Services;
 using RestSharp;
 //Librerias para Solnetra
 using SQLite;
@@ -20,7 +20,7 @@ namespace SolnetraLANRANO.ViewModels
     /// Sends lock and unlock commands for the selected device whose Tipo is neither "1" nor "2",
     /// and reports each outcome as a toast.
     /// </summary>
-    public class WGSolnetraLockerViewModel : Mvvm.BaseViewModel
+    public class WGSolnetraLockerViewModel : DalviNix.Mvvm.BaseViewModel
     {
         /// <summary>
         /// Each view model opens its own connection to the AppConfig database.

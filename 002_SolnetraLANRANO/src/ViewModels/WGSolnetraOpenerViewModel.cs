@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
 using System.Windows.Input;
-using SolnetraLANRANO.Models;
-using SolnetraLANRANO.Resources;
-using SolnetraLANRANO.Services;
+using DalviNix.Models;
+using DalviNix.Resources;
+using DalviNix.Services;
 using RestSharp;
 //Librerias para Solnetra
 using SQLite;
@@ -20,7 +20,7 @@ namespace SolnetraLANRANO.ViewModels
     /// Sends the open command for the selected device whose Tipo is "2", and reports the outcome as
     /// a toast.
     /// </summary>
-    public class WGSolnetraOpenerViewModel : Mvvm.BaseViewModel
+    public class WGSolnetraOpenerViewModel : DalviNix.Mvvm.BaseViewModel
     {
         private const string databaseFileName = "AppConfig";
 

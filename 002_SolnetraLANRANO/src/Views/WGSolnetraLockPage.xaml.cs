@@ -5,8 +5,8 @@ using Xamarin.Forms.PlatformConfiguration.TizenSpecific;
 using Xamarin.Forms.Xaml;
 using System.Collections.Generic;
 using SQLite;
-using SolnetraLANRANO.Models;
-using SolnetraLANRANO.Services;
+using DalviNix.Models;
+using DalviNix.Services;
 using SolnetraLANRANO.ViewModels;
 
 namespace SolnetraLANRANO.Views

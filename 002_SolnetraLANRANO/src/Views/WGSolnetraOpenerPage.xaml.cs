@@ -1,11 +1,11 @@
-using SolnetraLANRANO.Models;
+using DalviNix.Models;
 using SolnetraLANRANO.ViewModels;
 using SQLite;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SolnetraLANRANO.Services;
+using DalviNix.Services;
 
 namespace SolnetraLANRANO.Views
 {
