@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using DalviNix.Models;
@@ -30,7 +29,6 @@ namespace Solnetra.Tests
             Assert.Equal(new[] { "en-US True", "es-ES False", "fr-FR False", "de-DE False" }, db.Table<Language>().OrderBy(l => l.Id).ToList().Select(l => $"{l.Value} {l.Active}"));
             var vibration = db.Table<Configuration>().Single();
             Assert.Equal((1, "Vibracion", "1", false), (vibration.Id, vibration.Name, vibration.Value, vibration.Activo));
-            Assert.Equal("en-US", CultureInfo.CurrentUICulture.Name);
         }
 
         [Fact]

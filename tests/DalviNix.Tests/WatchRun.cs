@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using Xunit;
 
@@ -9,8 +12,9 @@ using Xunit;
 namespace Solnetra.Tests
 {
     /// <summary>
-    /// Starts a program through its own Main, as its start command does, on the watch stand-in,
-    /// with a fresh data folder, the given gestures on standard input and what it prints captured.
+    /// Starts a program through its own Main in a process of its own, as its start command does,
+    /// on the watch stand-in, with a data folder of its own and one gesture a line on standard
+    /// input, and returns what it printed.
     /// </summary>
     public sealed class WatchRun : IDisposable
     {
@@ -18,34 +22,63 @@ namespace Solnetra.Tests
 
         public string DatabasePath => Path.Combine(DataFolder, "AppConfig.db3");
 
+        /// <summary>
+        /// Settings for the program, such as TIZEN_CONNECTION.
+        /// </summary>
+        public Dictionary<string, string> Settings { get; } = new Dictionary<string, string>();
+
         public WatchRun()
         {
             Directory.CreateDirectory(DataFolder);
         }
 
         /// <summary>
-        /// Runs the program with one gesture a line; after the last gesture, input stays open for
-        /// the given time, so that timers can show their work, then ends.
+        /// After the last gesture, input stays open for the given time, so that timers can show
+        /// their work; then it ends, and so does the program.
         /// </summary>
         public string Start(Assembly program, TimeSpan wait, params string[] gestures)
         {
-            var saveOut = Console.Out;
-            var saveIn = Console.In;
-            var output = new StringWriter();
-            Environment.SetEnvironmentVariable("TIZEN_APP_DATA", DataFolder);
-            Console.SetOut(TextWriter.Synchronized(output));
-            Console.SetIn(new GestureReader(gestures, wait));
-            try
+            var start = new ProcessStartInfo("dotnet")
             {
-                program.EntryPoint.Invoke(null, new object[] { new string[0] });
-            }
-            finally
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+            };
+            start.ArgumentList.Add(program.Location);
+            start.Environment["TIZEN_APP_DATA"] = DataFolder;
+            foreach (var setting in Settings)
             {
-                Console.SetOut(saveOut);
-                Console.SetIn(saveIn);
-                Environment.SetEnvironmentVariable("TIZEN_APP_DATA", null);
+                start.Environment[setting.Key] = setting.Value;
             }
-            return output.ToString().Replace("\r\n", "\n");
+            var output = new StringBuilder();
+            using var process = Process.Start(start);
+            process.OutputDataReceived += (sender, e) =>
+            {
+                lock (output)
+                {
+                    output.Append(e.Data).Append('\n');
+                }
+            };
+            process.ErrorDataReceived += (sender, e) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            foreach (string gesture in gestures)
+            {
+                process.StandardInput.WriteLine(gesture);
+            }
+            process.StandardInput.Flush();
+            Thread.Sleep(wait);
+            process.StandardInput.Close();
+            if (!process.WaitForExit(60000))
+            {
+                process.Kill();
+            }
+            process.WaitForExit();
+            lock (output)
+            {
+                return output.ToString().TrimEnd('\n') + "\n";
+            }
         }
 
         public string Start(Assembly program, params string[] gestures)
@@ -53,39 +86,23 @@ namespace Solnetra.Tests
             return Start(program, TimeSpan.Zero, gestures);
         }
 
-        public void Dispose()
+        /// <summary>
+        /// Asserts that the screen shows the parts in this order.
+        /// </summary>
+        public static void AssertInOrder(string screen, params string[] parts)
         {
-            try
+            int at = 0;
+            foreach (string part in parts)
             {
-                Directory.Delete(DataFolder, true);
-            }
-            catch (IOException)
-            {
-                // A timer of the program may still hold the database open.
+                int found = screen.IndexOf(part, at, StringComparison.Ordinal);
+                Assert.True(found >= 0, $"Expected, after position {at}:\n{part}\nin:\n{screen}");
+                at = found + part.Length;
             }
         }
 
-        private sealed class GestureReader : TextReader
+        public void Dispose()
         {
-            private readonly string[] gestures;
-            private readonly TimeSpan wait;
-            private int next;
-
-            public GestureReader(string[] gestures, TimeSpan wait)
-            {
-                this.gestures = gestures;
-                this.wait = wait;
-            }
-
-            public override string ReadLine()
-            {
-                if (next < gestures.Length)
-                {
-                    return gestures[next++];
-                }
-                Thread.Sleep(wait);
-                return null;
-            }
+            Directory.Delete(DataFolder, true);
         }
     }
 }
