@@ -18,6 +18,8 @@ namespace Solnetra.Tests
     /// </summary>
     public sealed class WatchRun : IDisposable
     {
+        private const string WaitMark = "wait for seconds: ";
+
         public string DataFolder { get; } = Path.Combine(Path.GetTempPath(), "solnetra-" + Guid.NewGuid().ToString("N"));
 
         public string DatabasePath => Path.Combine(DataFolder, "AppConfig.db3");
@@ -65,6 +67,12 @@ namespace Solnetra.Tests
             process.BeginErrorReadLine();
             foreach (string gesture in gestures)
             {
+                if (gesture.StartsWith(WaitMark))
+                {
+                    process.StandardInput.Flush();
+                    Thread.Sleep(TimeSpan.FromSeconds(int.Parse(gesture.Substring(WaitMark.Length))));
+                    continue;
+                }
                 process.StandardInput.WriteLine(gesture);
             }
             process.StandardInput.Flush();
@@ -79,6 +87,14 @@ namespace Solnetra.Tests
             {
                 return output.ToString().TrimEnd('\n') + "\n";
             }
+        }
+
+        /// <summary>
+        /// Among the gestures: no gesture for the given seconds.
+        /// </summary>
+        public static string Wait(int seconds)
+        {
+            return WaitMark + seconds;
         }
 
         public string Start(Assembly program, params string[] gestures)

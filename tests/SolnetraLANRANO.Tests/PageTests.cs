@@ -1,27 +1,66 @@
 using System.Reflection;
 using DalviNix.Models;
 using Xunit;
+using static Solnetra.Tests.SolnetraService;
 using static Solnetra.Tests.WatchRun;
 
 namespace Solnetra.Tests
 {
     /// <summary>
-    /// Jobs 12 and 13: the widget's lock and opener pages, opened from its main page.
+    /// Jobs 11, 12 and 13: the widget's status and its lock and opener pages, with the home
+    /// account (a lock and an opener) set up in the app.
     /// </summary>
     public class PageTests
     {
         private static readonly Assembly Widget = typeof(SolnetraLANRANO.App).Assembly;
 
-        [Fact]
-        public void TheImagesOpenTheLockAndOpenerPagesWithTheChosenDevices()
+        private const string MainPage = "MainPage\n[bottomLockerLock]\n[bottomOpenerUnlock]\n";
+
+        private static WatchRun SetUpHome()
         {
-            using var run = new WatchRun();
-            StoredSettings.Write(run, "my-token", "en-US", new Config { Tipo = "0", Name = "Front door", Value = "1A2B" }, new Config { Tipo = "2", Name = "Intercom", Value = "3C4D" });
+            var run = new WatchRun();
+            StoredSettings.Write(run, HomeToken, "en-US", new Config { Tipo = "0", Name = "Front door", Value = HomeLock.ToString("X") },
+                new Config { Tipo = "2", Name = "Intercom", Value = HomeOpener.ToString("X").Substring(1) });
+            return run;
+        }
 
-            string screen = run.Start(Widget, "tap bottomLockerLock", "back", "tap bottomOpenerUnlock", "back");
+        [Fact]
+        public void TheStatusShowsTheLockAndOpenerStatesAndFollowsAChange()
+        {
+            using var run = SetUpHome();
+            Send(HomeToken, HomeLock, "unlock");
+            Send(HomeToken, HomeOpener, "2");
 
-            AssertInOrder(screen, "MainPage\n", "WGSolnetraLockPage\n[Lock]\n[lock100.png]\nFront door\n[Unlock]\n", "MainPage\n",
-                "WGSolnetraOpenerPage\n[opener100.png]\nIntercom\n[Open]\n", "MainPage\n");
+            var locking = System.Threading.Tasks.Task.Delay(17000).ContinueWith(_ => Send(HomeToken, HomeLock, "lock"));
+            string screen = run.Start(Widget, Wait(28));
+            locking.Wait();
+
+            AssertInOrder(screen, MainPage, "Unlocked / Online\n", "Locked / Online\n");
+        }
+
+        [Fact]
+        public void TheLockPageLocksAndUnlocksAndGoesBackToTheMainPage()
+        {
+            using var run = SetUpHome();
+
+            string screen = run.Start(Widget, "tap bottomLockerLock", "back", "tap bottomLockerLock", "tap Lock");
+            Assert.Equal("1", StateOf(HomeToken, HomeLock));
+            screen += run.Start(Widget, "tap lock100.png", "tap Unlock");
+
+            Assert.Equal("3", StateOf(HomeToken, HomeLock));
+            string lockPage = "WGSolnetraLockPage\n[Lock]\n[lock100.png]\nFront door\n[Unlock]\n";
+            AssertInOrder(screen, MainPage, lockPage, MainPage, lockPage, "Toast: OK\n" + MainPage, lockPage, "Toast: OK\n" + MainPage);
+        }
+
+        [Fact]
+        public void TheOpenerPageOpensAndGoesBackToTheMainPage()
+        {
+            using var run = SetUpHome();
+
+            string screen = run.Start(Widget, "tap bottomOpenerUnlock", "tap Open");
+
+            Assert.Equal("5", StateOf(HomeToken, HomeOpener));
+            AssertInOrder(screen, MainPage, "WGSolnetraOpenerPage\n[opener100.png]\nIntercom\n[Open]\n", "Toast: OK\n" + MainPage);
         }
     }
 }
