@@ -4,7 +4,8 @@
 using System.Text.Json;
 using SolnetraApi;
 
-var accounts = JsonSerializer.Deserialize<List<Account>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "accounts.json")), JsonSerializerOptions.Web);
+using var file = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "accounts.json")));
+var accounts = file.RootElement.GetProperty("accounts").Deserialize<List<Account>>(JsonSerializerOptions.Web);
 
 Account AccountOf(HttpContext context) =>
     accounts.FirstOrDefault(account => context.Request.Headers.Authorization.ToString() == "Bearer " + account.Token);

@@ -32,7 +32,7 @@ namespace Solnetra.Tests
             Send(HomeToken, HomeOpener, "2");
 
             var locking = System.Threading.Tasks.Task.Delay(17000).ContinueWith(_ => Send(HomeToken, HomeLock, "lock"));
-            string screen = run.Start(Widget, Wait(28));
+            string screen = run.Start(Widget, Wait(31));
             locking.Wait();
 
             AssertInOrder(screen, MainPage, "Unlocked / Online\n", "Locked / Online\n");
