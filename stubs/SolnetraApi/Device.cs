@@ -30,15 +30,20 @@ namespace SolnetraApi
         {
             lock (this)
             {
-                TimeSpan left = (ringToOpenUntil ?? DateTime.UtcNow) - DateTime.UtcNow;
-                if (ringToOpenUntil != null && left <= TimeSpan.Zero)
+                if (ringToOpenUntil <= DateTime.UtcNow)
                 {
                     ringToOpenUntil = null;
                     State.State = "1";
                 }
-                State.RingToOpenTimer = ringToOpenUntil == null ? 0 : (int)left.TotalSeconds;
-                State.RingToOpenEnd = ringToOpenUntil?.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-                return new Device { SmartlockId = SmartlockId, Type = Type, Name = Name, State = new DeviceState { Mode = State.Mode, State = State.State, RingToOpenTimer = State.RingToOpenTimer, RingToOpenEnd = State.RingToOpenEnd } };
+                TimeSpan? left = ringToOpenUntil - DateTime.UtcNow;
+                var state = new DeviceState
+                {
+                    Mode = State.Mode,
+                    State = State.State,
+                    RingToOpenTimer = (int)(left?.TotalSeconds ?? 0),
+                    RingToOpenEnd = ringToOpenUntil?.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
+                };
+                return new Device { SmartlockId = SmartlockId, Type = Type, Name = Name, State = state };
             }
         }
 

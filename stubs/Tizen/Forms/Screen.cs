@@ -72,7 +72,6 @@ namespace Xamarin.Forms.Platform.Tizen
             var work = queue;
             var input = Console.In;
             var idle = new SemaphoreSlim(0);
-            mainThread = Environment.CurrentManagedThreadId;
             running = true;
             Print();
             var reader = new Thread(() =>
