@@ -64,9 +64,9 @@ namespace SolnetraLANRANO
                            
                             client.Proxy = new WebProxy(ProxyAddress, true);
                         }
-                        // -1 leaves the request without a client timeout, so a stalled call holds
-                        // this timer tick.
-                        client.Timeout = -1;
+                        // A stalled call holds this timer tick for five seconds at most, less than
+                        // the ten between ticks.
+                        client.Timeout = 5000;
                         var request = new RestRequest(Method.GET);
                         request.AddHeader("Authorization", "Bearer " + Token);
 
@@ -74,9 +74,8 @@ namespace SolnetraLANRANO
                         Console.WriteLine(response.Content);
                         if ((int)response.StatusCode == 200 || (int)response.StatusCode == 204 || (int)response.StatusCode == 404)
                         {
-                            // An empty 204 body deserializes to null, so the Count checks below
-                            // throw and the outer catch shows the exception message.
-                            IList<JResponse> myDevices = Newtonsoft.Json.JsonConvert.DeserializeObject<IList<JResponse>>(response.Content);
+                            // An empty 204 body deserializes to null and counts as no devices.
+                            IList<JResponse> myDevices = Newtonsoft.Json.JsonConvert.DeserializeObject<IList<JResponse>>(response.Content) ?? new List<JResponse>();
                             string TempMyLockState = "";
                             string TempMyOpenState = "";
                             // Each device is sorted by its type field, "0" into the lock state and
@@ -276,7 +275,7 @@ namespace SolnetraLANRANO
                     CultureInfo ci = new System.Globalization.CultureInfo(_lang, false);
                     System.Globalization.CultureInfo.DefaultThreadCurrentCulture = ci;
                     System.Globalization.CultureInfo.CurrentUICulture = ci;
-                    LockerID = connection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "0").Value;
+                    LockerID = connection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo <> ? AND Tipo <> ?", "1", "2").Value;
                     OpenerID = connection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2").Value;
                     Token = connection.FindWithQuery<Config>("select * from Config where Name = ?", "Token").Value;
                     // A blank token is reported before device checks, so the token message takes

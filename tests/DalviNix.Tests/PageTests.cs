@@ -30,10 +30,10 @@ namespace Solnetra.Tests
             using var run = new WatchRun();
 
             string screen = run.Start(App, "swipe", "swipe", "swipe", "swipe",
-                "tap Device", "back", "tap Language", "back", "tap Configuration", "back", "tap About", "back", "back");
+                "tap Device", "back", "tap Language", "back", "tap Configuration", "back", "tap About", "back", "tap About", "back", "back");
 
             AssertInOrder(screen, Menu, "SolnetraConfigPage\n[Get ID]\nToken: \n[Save]\n", Menu, "SolnetraLanguagePage\n", Menu, "SolnetraConfigurationPage\n", Menu,
-                "AboutPage\n", Menu, Menu);
+                "AboutPage\n", Menu, "AboutPage\n", Menu, Menu);
         }
 
         [Fact]

@@ -18,6 +18,7 @@ namespace Solnetra.Tests
         public const string OfficeToken = "office-8d41b6e0";
         public const long OfficeLock = 0x1C2D3E4F;
         public const long OfficeOpener = 0x2D3E4F50;
+        public const long OfficeGarage = 0x4E5F6071;
 
         private static readonly HttpClient client = new HttpClient { BaseAddress = new Uri("https://api.solnetra.io/smartlock/") };
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using DalviNix.Models;
 using Xunit;
@@ -16,11 +17,14 @@ namespace Solnetra.Tests
 
         private const string MainPage = "MainPage\n[bottomLockerLock]\n[bottomOpenerUnlock]\n";
 
-        private static WatchRun SetUpHome()
+        /// <summary>
+        /// The home account's lock and opener, chosen, then any more devices.
+        /// </summary>
+        private static WatchRun SetUpHome(params Config[] more)
         {
             var run = new WatchRun();
-            StoredSettings.Write(run, HomeToken, "en-US", new Config { Tipo = "0", Name = "Front door", Value = HomeLock.ToString("X") },
-                new Config { Tipo = "2", Name = "Intercom", Value = HomeOpener.ToString("X").Substring(1) });
+            StoredSettings.Write(run, HomeToken, "en-US", new[] { new Config { Tipo = "0", Name = "Front door", Value = HomeLock.ToString("X") },
+                new Config { Tipo = "2", Name = "Intercom", Value = HomeOpener.ToString("X").Substring(1) } }.Concat(more).ToArray());
             return run;
         }
 
@@ -53,6 +57,17 @@ namespace Solnetra.Tests
         }
 
         [Fact]
+        public void TheLockPageActsOnTheLockThatTheArrowsChooseAndShowsItAgain()
+        {
+            using var run = SetUpHome(new Config { Tipo = "0", Name = "Office door", Value = OfficeLock.ToString("X") });
+
+            string screen = run.Start(Widget, "tap bottomLockerLock", "tap flechaDerecha", "tap Lock", "tap bottomLockerLock");
+
+            AssertInOrder(screen, "[flechaIzquierda]\nFront door\n", "[flechaIzquierda]\nOffice door\n", "Toast: Unknown device, check the set-up\n" + MainPage,
+                "WGSolnetraLockPage\n[Lock]\n[lock100.png]\n[flechaIzquierda]\nOffice door\n");
+        }
+
+        [Fact]
         public void TheOpenerPageOpensAndGoesBackToTheMainPage()
         {
             using var run = SetUpHome();
@@ -61,6 +76,17 @@ namespace Solnetra.Tests
 
             Assert.Equal("5", StateOf(HomeToken, HomeOpener));
             AssertInOrder(screen, MainPage, "WGSolnetraOpenerPage\n[opener100.png]\nIntercom\n[Open]\n", "Toast: OK\n" + MainPage);
+        }
+
+        [Fact]
+        public void TheOpenerPageActsOnTheOpenerThatTheArrowsChooseAndShowsItAgain()
+        {
+            using var run = SetUpHome(new Config { Tipo = "2", Name = "Street door", Value = OfficeOpener.ToString("X").Substring(1) });
+
+            string screen = run.Start(Widget, "tap bottomOpenerUnlock", "tap flechaDerecha", "tap Open", "tap bottomOpenerUnlock");
+
+            AssertInOrder(screen, "[flechaIzquierda]\nIntercom\n", "[flechaIzquierda]\nStreet door\n", "Toast: Unknown device, check the set-up\n" + MainPage,
+                "WGSolnetraOpenerPage\n[opener100.png]\n[flechaIzquierda]\nStreet door\n");
         }
     }
 }

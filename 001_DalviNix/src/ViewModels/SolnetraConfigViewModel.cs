@@ -78,9 +78,8 @@ namespace DalviNix.ViewModels
                                     string proxy = ConnectionManager.GetProxy(AddressFamily.IPv4);
                                     client.Proxy = new System.Net.WebProxy(proxy, true);
                                 }
-                                // A timeout of -1 lets the request wait without limit, so a
-                                // stalled call blocks the caller.
-                                client.Timeout = -1;
+                                // A stalled call blocks the caller for five seconds at most.
+                                client.Timeout = 5000;
                                 var request = new RestRequest(Method.GET);
                                 request.AddHeader("Authorization", "Bearer " + Configs[0].Value);
                                 var response = client.Execute(request);
@@ -165,10 +164,15 @@ namespace DalviNix.ViewModels
         }
         /// <summary>
         /// Rewrites the Config table from the in-memory list: it drops and recreates the table,
-        /// then inserts only the filled slots.
+        /// then inserts only the filled slots. Without a token it keeps the table as it is.
         /// </summary>
         private void ClickButtonSave()
         {
+            if (String.IsNullOrEmpty(Configs[0].Value))
+            {
+                Toast.DisplayText(AppResources.EnterToken);
+                return;
+            }
                 dbConnection.DropTable<Config>();
                 dbConnection.CreateTable<Config>();
                 for (Int32 i = 0; i <= Configs.Count - 1; i++)

@@ -74,7 +74,7 @@ namespace DalviNix.ViewModels
                             string proxy = ConnectionManager.GetProxy(AddressFamily.IPv4);
                             client.Proxy = new System.Net.WebProxy(proxy, true);
                         }
-                        client.Timeout = -1;
+                        client.Timeout = 5000;
                         var request = new RestRequest(Method.POST);
                         request.AddHeader("Authorization", "Bearer " + Token);
                         var response = client.Execute(request);
@@ -130,13 +130,15 @@ namespace DalviNix.ViewModels
                 Activado = dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Activo;
                 if (Activado)
                 {
-                    Segundos = Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value);
+                    Segundos = Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value, System.Globalization.CultureInfo.InvariantCulture);
                     Vibration.Vibrate(TimeSpan.FromSeconds(Segundos));
                 }
             }
         }
         private void ClickButtonAsyncLockerUnlock()
         {
+            // The lock chosen with the page's arrows since this view model was built.
+            LockerName = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo <> ? AND Tipo <> ?", "1", "2")?.Name ?? "";
             if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token") != null)
             {
                 Token = dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token").Value;
@@ -166,6 +168,7 @@ namespace DalviNix.ViewModels
         }
         private void ClickButtonAsyncLockerLock()
         {
+            LockerName = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo <> ? AND Tipo <> ?", "1", "2")?.Name ?? "";
             if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token") != null)
             {
                 Token = dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token").Value;

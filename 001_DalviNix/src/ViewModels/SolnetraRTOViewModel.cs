@@ -82,9 +82,9 @@ namespace DalviNix.ViewModels
             // .Name throws, and the view model cannot be built.
             OpenerName = dbConnection.FindWithQuery<Language>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2").Name;
 
-            //Timer actualizar cada 2 segundos
-            aTimer.Elapsed += (e,u) => { SolnetraEstado(); };
-            aTimer.AutoReset = true;
+            //Timer actualizar cada 2 segundos; the next wait starts only when a poll has ended
+            aTimer.Elapsed += (e,u) => { SolnetraEstado(); aTimer.Start(); };
+            aTimer.AutoReset = false;
             aTimer.Interval = 2000;
             aTimer.Enabled = true;
             aTimer.Start();
@@ -92,6 +92,8 @@ namespace DalviNix.ViewModels
 
         public void SolnetraEstado()
         {
+            // The opener chosen with the page's arrows since this view model was built.
+            OpenerName = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2")?.Name ?? "";
             if(dbConnection.FindWithQuery<Language>("select * from Config where Name = ?", "Token") != null)
             {
                 Token = dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token").Value;
@@ -125,7 +127,7 @@ namespace DalviNix.ViewModels
                                     string proxyAddress = ConnectionManager.GetProxy(Tizen.Network.Connection.AddressFamily.IPv4);
                                     client.Proxy = new WebProxy(proxyAddress, true);
                                 }
-                                client.Timeout = -1;
+                                client.Timeout = 5000;
                                 var request = new RestRequest(Method.GET);
                                 request.AddHeader("Authorization", "Bearer " + Token);
                                 var response = client.Execute(request);
@@ -170,13 +172,12 @@ namespace DalviNix.ViewModels
                                                     //No se muestra la cuenta a tras para no actualizar eternamente
                                                     if (textoRTO != "RTO ON - 0")
                                                     {
-                                                        // Minutes is the minutes part of the span, not the
-                                                        // total. 12 min 30 s left gives "RTO ON - 12", and 1
-                                                        // h 05 min gives "RTO ON - 5". Once the text reads
-                                                        // "RTO ON - 0", it stops changing while this state
-                                                        // lasts.
+                                                        // The whole minutes left: 12 min 30 s gives "RTO ON -
+                                                        // 12", and 1 h 05 min gives "RTO ON - 65". Once the
+                                                        // text reads "RTO ON - 0", it stops changing while
+                                                        // this state lasts.
                                                         TimeSpan difference = Convert.ToDateTime(result.state.ringToOpenEnd) - DateTime.UtcNow;
-                                                        textoRTO = "RTO ON - " + difference.Minutes;
+                                                        textoRTO = "RTO ON - " + (int)difference.TotalMinutes;
                                                         textoCTN = "CTN OFF";
                                                     }
                                                     App.colorRTO = Color.LightCoral;
@@ -309,9 +310,9 @@ namespace DalviNix.ViewModels
                 Activado = dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Activo;
                 if (Activado)
                 {
-                    // Value holds the duration in seconds and is parsed with the current culture.
-                    // "0.5" gives 500 ms where the decimal separator is a dot.
-                    Segundos = System.Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value);
+                    // Value holds the duration in seconds, with a dot as the decimal separator:
+                    // "0.5" gives 500 ms.
+                    Segundos = System.Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value, System.Globalization.CultureInfo.InvariantCulture);
                     Vibration.Vibrate(TimeSpan.FromSeconds(Segundos));
                 }
             }

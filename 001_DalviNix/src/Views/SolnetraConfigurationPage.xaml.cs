@@ -27,8 +27,8 @@ namespace DalviNix.Views
 
             // Reads the "Vibracion" row that save overwrites; if the row is absent FindWithQuery
             // yields null and the constructor throws. Value is stored as text, so it must parse as
-            // a number.
-            Segundos = Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value);
+            // a number, with a dot as the decimal separator.
+            Segundos = Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value, System.Globalization.CultureInfo.InvariantCulture);
             // Setting Value raises ValueChanged, so Segundos and the stepper stay in step; the
             // stepper keeps it within 1 to 5.
             this.stepSegundos.Value = Segundos;

@@ -77,23 +77,11 @@ namespace DalviNix.Views
         }
 
         /// <summary>
-        /// Shows the entry at the current index, stores it as the selection, then advances, so the
-        /// label always lags one step behind the index. With 3 configs and clickTotal 2, the label
-        /// shows entry 2 and the index wraps to 0.
+        /// Advances, then shows the entry at the new index and stores it as the selection. With 3
+        /// configs and clickTotal 2, the index wraps to 0 and the label shows entry 0.
         /// </summary>
         void OnImageButtonClickedRight(object sender, EventArgs e)
         {
-            label.Text = Configs[clickTotal].Name ?? "";
-            var tmpSeleccionado = new Seleccionado
-            {
-                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
-                Name = label.Text,
-                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
-                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value,
-            };
-            // SQLite-net updates the row by primary key, so the selection row taken is the one
-            // whose Id equals the matching Config's Id.
-            dbConnection.Update(tmpSeleccionado);
             if (clickTotal < Configs.Count - 1)
             {
                 clickTotal += 1;
@@ -102,6 +90,17 @@ namespace DalviNix.Views
             {
                 clickTotal = 0;
             }
+            label.Text = Configs[clickTotal].Name ?? "";
+            var tmpSeleccionado = new Seleccionado
+            {
+                Id = Seleccionados[0].Id,
+                Name = label.Text,
+                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
+                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value,
+            };
+            // SQLite-net updates the row by primary key, so this rewrites the selection row that
+            // the page shows and the lock view model reads.
+            dbConnection.Update(tmpSeleccionado);
         }
 
         /// <summary>
@@ -110,15 +109,6 @@ namespace DalviNix.Views
         /// </summary>
         void OnImageButtonClickedLeft(object sender, EventArgs e)
         {
-            label.Text = Configs[clickTotal].Name ?? "";
-            var tmpSeleccionado = new Seleccionado
-            {
-                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
-                Name = label.Text,
-                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
-                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value,
-            };
-            dbConnection.Update(tmpSeleccionado);
             if (clickTotal > 0)
             {
                 clickTotal -= 1;
@@ -127,6 +117,15 @@ namespace DalviNix.Views
             {
                 clickTotal = Configs.Count - 1;
             }
+            label.Text = Configs[clickTotal].Name ?? "";
+            var tmpSeleccionado = new Seleccionado
+            {
+                Id = Seleccionados[0].Id,
+                Name = label.Text,
+                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
+                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value,
+            };
+            dbConnection.Update(tmpSeleccionado);
         }
     }
 }

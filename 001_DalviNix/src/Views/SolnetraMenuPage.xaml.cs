@@ -29,9 +29,14 @@ namespace DalviNix.Views
         /// </summary>
         private void OnListViewItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            // A null SelectedItem, or one that is not an Option, leaves option null and the next
-            // line throws.
+            // A null SelectedItem, as when the selection is cleared below, opens nothing.
             Option option = e.SelectedItem as Option;
+            if (option == null)
+            {
+                return;
+            }
+            // Cleared, so that choosing the same option again opens its page again.
+            ((ListView)sender).SelectedItem = null;
 
             // Options are matched by their localized display name, so each Option's Name must
             // equal the matching AppResources string for the current language. A name matching

@@ -44,25 +44,24 @@ namespace DalviNix.Views
         }
         void OnImageButtonClickedRight(object sender, System.EventArgs e)
         {
-            // The label shows the entry at the current index before the index moves, so each press
-            // saves the device already on screen, then steps the index for the next press.
-            label.Text = Configs[clickTotal].Name ?? "";
-            // The Seleccionado row takes the Id, Tipo and Value of the Config row matching the
-            // shown name, so Update rewrites the stored choice whose Id equals that Config's Id.
-            Seleccionado configuraciones = new Seleccionado { Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id, Name = label.Text, Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo, Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value };
-            dbConnection.Update(configuraciones);
             // Wraps to 0 after the last entry; with three configs the index runs 0, 1, 2, 0.
             if (clickTotal < Configs.Count - 1) clickTotal++;
             else clickTotal = 0;
+            // The index moves first, so each press shows and saves the device it steps to.
+            label.Text = Configs[clickTotal].Name ?? "";
+            // The Seleccionado row takes the Name, Tipo and Value of the Config row matching the
+            // shown name, and Update rewrites the stored choice that the page shows.
+            Seleccionado configuraciones = new Seleccionado { Id = Seleccionados[0].Id, Name = label.Text, Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo, Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value };
+            dbConnection.Update(configuraciones);
         }
         void OnImageButtonClickedLeft(object sender, System.EventArgs e)
         {
-            label.Text = Configs[clickTotal].Name ?? "";
-            Seleccionado configuraciones = new Seleccionado { Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id, Name = label.Text, Tipo= dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo, Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value };
-            dbConnection.Update(configuraciones);
             // Wraps to the last entry below 0; with three configs the index runs 2, 1, 0, 2.
             if (clickTotal > 0) clickTotal--;
             else clickTotal = Configs.Count - 1;
+            label.Text = Configs[clickTotal].Name ?? "";
+            Seleccionado configuraciones = new Seleccionado { Id = Seleccionados[0].Id, Name = label.Text, Tipo= dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo, Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value };
+            dbConnection.Update(configuraciones);
         }
     }
 }

@@ -88,27 +88,6 @@ namespace DalviNix.Views
 
         private void OnImageButtonClickedRight(object sender, EventArgs e)
         {
-
-
-
-            // The label shows the entry at the current index before the index moves, so each press
-            // displays and stores the entry reached by the previous press.
-            label.Text = Configs[clickTotal].Name ?? "";
-
-            //Update
-            var db = new Seleccionado
-            {
-                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
-                Name = label.Text,
-                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
-                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
-
-            };
-            // Save changes to the database
-            dbConnection.Update(db);
-
-
-
             // Wraps forward: with 3 entries the index runs 0, 1, 2, 0.
             if (clickTotal < Configs.Count - 1)
             {
@@ -120,17 +99,14 @@ namespace DalviNix.Views
 
                 clickTotal = 0;
             }
-        }
 
-        private void OnImageButtonClickedLeft(object sender, EventArgs e)
-        {
-
+            // The index moves first, so each press displays and stores the entry it steps to.
             label.Text = Configs[clickTotal].Name ?? "";
 
             //Update
             var db = new Seleccionado
             {
-                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
+                Id = Seleccionados[0].Id,
                 Name = label.Text,
                 Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
                 Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
@@ -138,9 +114,10 @@ namespace DalviNix.Views
             };
             // Save changes to the database
             dbConnection.Update(db);
+        }
 
-
-
+        private void OnImageButtonClickedLeft(object sender, EventArgs e)
+        {
             // Wraps backward: from 0 it goes to Configs.Count - 1, e.g. 2 with 3 entries.
             if (clickTotal > 0)
             {
@@ -153,6 +130,19 @@ namespace DalviNix.Views
                 clickTotal = Configs.Count - 1;
             }
 
+            label.Text = Configs[clickTotal].Name ?? "";
+
+            //Update
+            var db = new Seleccionado
+            {
+                Id = Seleccionados[0].Id,
+                Name = label.Text,
+                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
+                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
+
+            };
+            // Save changes to the database
+            dbConnection.Update(db);
         }
     }
 }

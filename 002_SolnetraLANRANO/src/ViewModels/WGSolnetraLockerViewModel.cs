@@ -83,7 +83,7 @@ namespace SolnetraLANRANO.ViewModels
                         client.Proxy = new System.Net.WebProxy(proxyAddress, true);
                     }
 
-                    client.Timeout = -1;
+                    client.Timeout = 5000;
                     var request = new RestRequest(Method.POST);
                     request.AddHeader("Authorization", "Bearer " + Token);
                     IRestResponse response = client.Execute(request);
@@ -145,11 +145,11 @@ namespace SolnetraLANRANO.ViewModels
             if (Respuesta == AppResources.OK)
             {
                 // Expects a Configuration row named Vibracion. Activo turns vibration on, and
-                // Value holds seconds parsed with the current culture, e.g. "0.5" gives 500 ms.
+                // Value holds seconds with a dot as the decimal separator, e.g. "0.5" gives 500 ms.
                 Activado = dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Activo;
                 if (Activado)
                 {
-                    Segundos = Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value);
+                    Segundos = Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value, CultureInfo.InvariantCulture);
                     Vibration.Vibrate(TimeSpan.FromSeconds(Segundos));
                 }
             }

@@ -72,7 +72,7 @@ namespace SolnetraLANRANO.ViewModels
                         client.Proxy = new System.Net.WebProxy(proxyAddress, true);
                     }
 
-                    client.Timeout = -1;
+                    client.Timeout = 5000;
                     var request = new RestRequest(Method.POST);
                     request.AddHeader("Authorization", "Bearer " + Token);
                     IRestResponse response = client.Execute(request);
@@ -131,12 +131,12 @@ namespace SolnetraLANRANO.ViewModels
 
             if (Respuesta == AppResources.OK)
             {
-                // Needs the Vibracion row: Activo enables vibration, and Value is seconds in the
-                // current culture.
+                // Needs the Vibracion row: Activo enables vibration, and Value is seconds with a
+                // dot as the decimal separator.
                 Activado = dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Activo;
                 if (Activado)
                 {
-                    Segundos = Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value);
+                    Segundos = Convert.ToDouble(dbConnection.FindWithQuery<Configuration>("SELECT * FROM Configuration WHERE Name = ?", "Vibracion").Value, CultureInfo.InvariantCulture);
                     Vibration.Vibrate(TimeSpan.FromSeconds(Segundos));
                 }
             }

@@ -82,20 +82,6 @@ namespace SolnetraLANRANO.Views
 
         private void OnImageButtonClickedRight(object sender, EventArgs e)
         {
-            // The label takes the entry at the current index before the index moves.
-            label.Text = Configs[clickTotal].Name ?? "";
-
-            Seleccionado updateSelected = new Seleccionado
-            {
-                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
-                Name = label.Text,
-                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
-                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
-            };
-            // SQLite-net matches the row by primary key, so this changes only a Seleccionado row
-            // whose Id equals the Config Id.
-            dbConnection.Update(updateSelected);
-
             // Wraps forward: with 3 entries the index runs 0, 1, 2, then back to 0.
             if (clickTotal < Configs.Count - 1)
             {
@@ -105,20 +91,23 @@ namespace SolnetraLANRANO.Views
             {
                 clickTotal = 0;
             }
-        }
-        private void OnImageButtonClickedLeft(object sender, EventArgs e)
-        {
+
+            // The label takes the entry at the index just reached.
             label.Text = Configs[clickTotal].Name ?? "";
 
             Seleccionado updateSelected = new Seleccionado
             {
-                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
+                Id = Seleccionados[0].Id,
                 Name = label.Text,
                 Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
                 Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
             };
+            // SQLite-net matches the row by primary key, so this changes the Seleccionado row that
+            // the page shows on opening.
             dbConnection.Update(updateSelected);
-
+        }
+        private void OnImageButtonClickedLeft(object sender, EventArgs e)
+        {
             if (clickTotal > 0)
             {
                 clickTotal--;
@@ -128,6 +117,17 @@ namespace SolnetraLANRANO.Views
                 // Wraps backward: with 3 entries, 0 goes to 2.
                 clickTotal = Configs.Count - 1;
             }
+
+            label.Text = Configs[clickTotal].Name ?? "";
+
+            Seleccionado updateSelected = new Seleccionado
+            {
+                Id = Seleccionados[0].Id,
+                Name = label.Text,
+                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
+                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
+            };
+            dbConnection.Update(updateSelected);
         }
     }
 }

@@ -70,22 +70,6 @@ namespace SolnetraLANRANO.Views
 
         private void OnImageButtonClickedRight(object sender, EventArgs e)
         {
-            // The label shows the entry at the current index first, and the index moves only
-            // afterwards, so each click displays the position the previous click left.
-            label.Text = Configs[clickTotal].Name ?? "";
-
-            var seleccionado = new Seleccionado
-            {
-                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
-                Name = label.Text,
-                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
-                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
-
-            };
-            // SQLite-net Update matches by primary key, so it changes only the Seleccionado row
-            // whose Id equals this Config's Id and inserts nothing.
-            dbConnection.Update(seleccionado);
-            
             // Wraps forward: with 3 openers the index runs 0, 1, 2, 0.
             if (clickTotal < Configs.Count - 1)
             {
@@ -95,22 +79,25 @@ namespace SolnetraLANRANO.Views
             {
                 clickTotal = 0;
             }
-        }
 
-        private void OnImageButtonClickedLeft(object sender, EventArgs e)
-        {
+            // The index moves first, so each click displays the position it steps to.
             label.Text = Configs[clickTotal].Name ?? "";
 
             var seleccionado = new Seleccionado
             {
-                Id = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Id,
+                Id = Seleccionados[0].Id,
                 Name = label.Text,
                 Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
                 Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
 
             };
+            // SQLite-net Update matches by primary key, so it changes only the Seleccionado row
+            // that the page shows on opening and inserts nothing.
             dbConnection.Update(seleccionado);
+        }
 
+        private void OnImageButtonClickedLeft(object sender, EventArgs e)
+        {
             if (clickTotal > 0)
             {
                 clickTotal--;
@@ -120,6 +107,18 @@ namespace SolnetraLANRANO.Views
                 // Wraps backward: with 3 openers the index runs 0, 2, 1, 0.
                 clickTotal = Configs.Count - 1;
             }
+
+            label.Text = Configs[clickTotal].Name ?? "";
+
+            var seleccionado = new Seleccionado
+            {
+                Id = Seleccionados[0].Id,
+                Name = label.Text,
+                Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo,
+                Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value
+
+            };
+            dbConnection.Update(seleccionado);
         }
     }
 }
