@@ -47,18 +47,18 @@ namespace DalviNix
         public void InitiateSQLite()
         {
             //Look if file exist to create or no the tables
-            bool FileExist = false;
-            // FileExist is set when the database file is missing, so the tables are created only
-            // on the first run.
+            bool FileMissing = false;
+            // FileMissing is set when the database file is missing, so the tables are created
+            // only on the first run.
             if (!System.IO.File.Exists(System.IO.Path.Combine(Tizen.Applications.Application.Current.DirectoryInfo.Data, databaseFileName) + DBFileExtension))
             {
-                FileExist = true;
+                FileMissing = true;
             }
 
             // The path must be built the same way as in the check above, otherwise a new file
             // would be created on every start.
             var db = DatabaseService.NewConnection(databaseFileName);
-            if (FileExist)
+            if (FileMissing)
             {
                 // These four tables must exist before the seeding queries below run against them.
                 db.CreateTable<Config>();
@@ -156,7 +156,7 @@ namespace DalviNix
 
             // This takes the first row marked active; if no row is active the result is null and
             // the next line throws.
-            var ActiveLanguage = (Language)db.FindWithQuery<Language>("select * from Language where Active = ?", true);
+            var ActiveLanguage = db.FindWithQuery<Language>("select * from Language where Active = ?", true);
 
             // Passing false ignores user overrides of the culture settings, so formats follow the
             // stored language code exactly.

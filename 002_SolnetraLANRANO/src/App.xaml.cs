@@ -13,7 +13,6 @@ using Tizen.Network.Connection;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Console = System.Console;
 
 namespace SolnetraLANRANO
 {
@@ -42,10 +41,10 @@ namespace SolnetraLANRANO
          
             try
             {
-                ConnectionItem IConnection = ConnectionManager.CurrentConnection;
+                ConnectionItem connection = ConnectionManager.CurrentConnection;
                 // A disconnected connection is reported before Essentials is asked, and nothing is
                 // requested.
-                if (IConnection.Type == ConnectionType.Disconnected)
+                if (connection.Type == ConnectionType.Disconnected)
                 {
                     MyStatus = AppResources.NoInternetConnection;
                     return;
@@ -58,7 +57,7 @@ namespace SolnetraLANRANO
                         var client = new RestClient(uriString);
                         // Only an Ethernet connection gets the system IPv4 proxy; other connection
                         // types go direct.
-                        if (IConnection.Type == ConnectionType.Ethernet)
+                        if (connection.Type == ConnectionType.Ethernet)
                         {
                             string ProxyAddress = ConnectionManager.GetProxy(AddressFamily.IPv4);
                            
@@ -114,97 +113,96 @@ namespace SolnetraLANRANO
                             }
                             // An empty state, from a missing device, falls to the default case, so
                             // it still yields the default text for that device.
-                            string SremoteWorkstate1 = "";
+                            string LockStatus = "";
                             switch (TempMyLockState)
                             {
                                 case "0":
-                                    SremoteWorkstate1 = AppResources.MyStatusL0;
+                                    LockStatus = AppResources.MyStatusL0;
                                     break;
                                 case "1":
-                                    SremoteWorkstate1 = AppResources.MyStatusL1;
+                                    LockStatus = AppResources.MyStatusL1;
                                     break;
                                 case "2":
-                                    SremoteWorkstate1 = AppResources.MyStatusL2;
+                                    LockStatus = AppResources.MyStatusL2;
                                     break;
                                 case "3":
-                                    SremoteWorkstate1 = AppResources.MyStatusL3;
+                                    LockStatus = AppResources.MyStatusL3;
                                     break;
                                 case "4":
-                                    SremoteWorkstate1 = AppResources.MyStatusL4;
+                                    LockStatus = AppResources.MyStatusL4;
                                     break;
                                 case "5":
-                                    SremoteWorkstate1 = AppResources.MyStatusL5;
+                                    LockStatus = AppResources.MyStatusL5;
                                     break;
                                 case "6":
-                                    SremoteWorkstate1 = AppResources.MyStatusL6;
+                                    LockStatus = AppResources.MyStatusL6;
                                     break;
                                 case "7":
-                                    SremoteWorkstate1 = AppResources.MyStatusL7;
+                                    LockStatus = AppResources.MyStatusL7;
                                     break;
                                 case "253":
-                                    SremoteWorkstate1 = AppResources.MyStatusL253;
+                                    LockStatus = AppResources.MyStatusL253;
                                     break;
                                 case "254":
-                                    SremoteWorkstate1 = AppResources.MyStatusL254;
+                                    LockStatus = AppResources.MyStatusL254;
                                     break;
                                 case "255":
-                                    SremoteWorkstate1 = AppResources.MyStatusL255;
+                                    LockStatus = AppResources.MyStatusL255;
                                     break;
                                 default:
-                                    SremoteWorkstate1 = AppResources.MyStatusLDefault;
+                                    LockStatus = AppResources.MyStatusLDefault;
                                     break;
                             }
-                            string SremoteWorkstate2 = "";
+                            string OpenerStatus = "";
                             switch (TempMyOpenState)
                             {
                                 case "0":
-                                    SremoteWorkstate2 = AppResources.MyStatusO0;
+                                    OpenerStatus = AppResources.MyStatusO0;
                                     break;
                                 case "1":
-                                    SremoteWorkstate2 = AppResources.MyStatusO1;
+                                    OpenerStatus = AppResources.MyStatusO1;
                                     break;
                                 case "2":
-                                    SremoteWorkstate2 = AppResources.MyStatusO2;
+                                    OpenerStatus = AppResources.MyStatusO2;
                                     break;
                                 case "3":
-                                    SremoteWorkstate2 = AppResources.MyStatusO3;
+                                    OpenerStatus = AppResources.MyStatusO3;
                                     break;
                                 case "4":
-                                    SremoteWorkstate2 = AppResources.MyStatusO4;
+                                    OpenerStatus = AppResources.MyStatusO4;
                                     break;
                                 case "5":
-                                    SremoteWorkstate2 = AppResources.MyStatusO5;
+                                    OpenerStatus = AppResources.MyStatusO5;
                                     break;
                                 case "6":
-                                    SremoteWorkstate2 = AppResources.MyStatusO6;
+                                    OpenerStatus = AppResources.MyStatusO6;
                                     break;
                                 case "7":
-                                    SremoteWorkstate2 = AppResources.MyStatusO7;
+                                    OpenerStatus = AppResources.MyStatusO7;
                                     break;
                                 case "253":
-                                    SremoteWorkstate2 = AppResources.MyStatusO253;
+                                    OpenerStatus = AppResources.MyStatusO253;
                                     break;
                                 case "254":
-                                    SremoteWorkstate2 = AppResources.MyStatusO254;
+                                    OpenerStatus = AppResources.MyStatusO254;
                                     break;
                                 case "255":
-                                    SremoteWorkstate2 = AppResources.MyStatusO255;
+                                    OpenerStatus = AppResources.MyStatusO255;
                                     break;
                                 default:
-                                    SremoteWorkstate2 = AppResources.MyStatusODefault;
+                                    OpenerStatus = AppResources.MyStatusODefault;
                                     break;
                             }
                             // Status text is the lock text, then " / " only when both parts are
                             // non-empty, then the opener text, e.g. lock and opener texts joined
                             // as "A / B".
-                            MyStatus = "";
-                            MyStatus = SremoteWorkstate1;
-                            if (!string.IsNullOrEmpty(MyStatus) && !string.IsNullOrEmpty(SremoteWorkstate2))
+                            MyStatus = LockStatus;
+                            if (!string.IsNullOrEmpty(MyStatus) && !string.IsNullOrEmpty(OpenerStatus))
                             {
                                 MyStatus += " / ";
                             }
 
-                            MyStatus += SremoteWorkstate2;
+                            MyStatus += OpenerStatus;
 
                         }
                         else
@@ -245,21 +243,21 @@ namespace SolnetraLANRANO
         protected override void OnStart()
         {
             
-            Uri MyimageUri = new Uri("https://api.solnetra.io/smartlock");
+            Uri smartlockUri = new Uri("https://api.solnetra.io/smartlock");
 
             try
             {
-                bool result = false;
+                bool fileMissing = false;
                 string databasePath = Path.Combine(Tizen.Applications.Application.Current.DirectoryInfo.Data, databaseFileName) + DBFileExtension;
 
                 // A missing database file means the app is not configured: culture falls back to
                 // en-US and the configuration error is shown, with no polling.
                 if (!File.Exists(databasePath))
                 {
-                    result = true;
+                    fileMissing = true;
                 }
 
-                if (result)
+                if (fileMissing)
                 {
                     CultureInfo ci = new System.Globalization.CultureInfo("en-US", false);
                     System.Globalization.CultureInfo.DefaultThreadCurrentCulture = ci;
@@ -301,7 +299,7 @@ namespace SolnetraLANRANO
                             // The handler is added on each OnStart; a second call would poll twice
                             // per tick.
                             aTimer.Elapsed += (s, e) => {
-                                SolnetraAction(MyimageUri);
+                                SolnetraAction(smartlockUri);
                             };
                             aTimer.AutoReset = true;
                             // Interval is in milliseconds: 10000 is ten seconds, and the first
