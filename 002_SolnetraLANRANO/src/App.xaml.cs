@@ -71,7 +71,7 @@ namespace SolnetraLANRANO
 
                         var response = client.Execute(request);
                         Console.WriteLine(response.Content);
-                        if ((int)response.StatusCode == 200 || (int)response.StatusCode == 204 || (int)response.StatusCode == 404)
+                        if (response.StatusCode == HttpStatusCode.OK || response.StatusCode == HttpStatusCode.NoContent || response.StatusCode == HttpStatusCode.NotFound)
                         {
                             // An empty 204 body deserializes to null and counts as no devices.
                             IList<JResponse> myDevices = Newtonsoft.Json.JsonConvert.DeserializeObject<IList<JResponse>>(response.Content) ?? new List<JResponse>();

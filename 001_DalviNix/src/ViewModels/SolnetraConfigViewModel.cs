@@ -85,7 +85,7 @@ namespace DalviNix.ViewModels
                                 var response = client.Execute(request);
                                 // A 404 is treated like success and its body is still parsed as a
                                 // device list.
-                                if ((int)response.StatusCode == 200 || (int)response.StatusCode == 204 || (int)response.StatusCode == 404)
+                                if (response.StatusCode == System.Net.HttpStatusCode.OK || response.StatusCode == System.Net.HttpStatusCode.NoContent || response.StatusCode == System.Net.HttpStatusCode.NotFound)
                                 {
                                     List<JResponse> jResponse = JsonConvert.DeserializeObject<List<JResponse>>(response.Content);
                                     // Devices fill slots from 1 up, because slot 0 is reserved for
@@ -126,11 +126,11 @@ namespace DalviNix.ViewModels
                                     }
                                     MyStatus = AppResources.OK;
                                 }
-                                else if (response.StatusCode.ToString().ToUpper() == "UNAUTHORIZED")
+                                else if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
                                 {
                                     MyStatus = AppResources.Unauthorized;
                                 }
-                                else if (response.StatusCode.ToString().ToUpper() == "LOCKED")
+                                else if (response.StatusCode == System.Net.HttpStatusCode.Locked)
                                 {
                                     MyStatus = AppResources.Locked;
                                 }

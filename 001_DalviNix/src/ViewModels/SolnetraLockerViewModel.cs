@@ -80,7 +80,7 @@ namespace DalviNix.ViewModels
                         var response = client.Execute(request);
                         // A 404 body is also checked for error text rather than treated as an HTTP
                         // failure.
-                        if ((int)response.StatusCode == 200 || (int)response.StatusCode == 204 || (int)response.StatusCode == 404)
+                        if (response.StatusCode == System.Net.HttpStatusCode.OK || response.StatusCode == System.Net.HttpStatusCode.NoContent || response.StatusCode == System.Net.HttpStatusCode.NotFound)
                         {
                             JOrdenResponse jOrderResponse = JsonConvert.DeserializeObject<JOrdenResponse>(response.Content);
                             // A null result, meaning an empty body, counts as success.

@@ -73,7 +73,7 @@ namespace DalviNix.ViewModels
                         var response = client.Execute(request);
                         // A 404 is treated like 200 and 204; its body is still checked for error
                         // text.
-                        if ((int)response.StatusCode == 200 || (int)response.StatusCode == 204 || (int)response.StatusCode == 404)
+                        if (response.StatusCode == System.Net.HttpStatusCode.OK || response.StatusCode == System.Net.HttpStatusCode.NoContent || response.StatusCode == System.Net.HttpStatusCode.NotFound)
                         {
                             JOrdenResponse jOrderResponse = JsonConvert.DeserializeObject<JOrdenResponse>(response.Content);
                             if (jOrderResponse == null)

@@ -245,7 +245,7 @@ namespace DalviNix.ViewModels
                             string proxyAddress = ConnectionManager.GetProxy(Tizen.Network.Connection.AddressFamily.IPv4);
                             client.Proxy = new WebProxy(proxyAddress, true);
                         }
-                        client.Timeout = -1;
+                        client.Timeout = System.Threading.Timeout.Infinite;
                         var request = new RestRequest(Method.POST);
                         request.AddHeader("Authorization", "Bearer " + Token);
                         // option is always sent as "0"; only the action code varies.

@@ -103,11 +103,11 @@ namespace SolnetraLANRANO.ViewModels
                             }
                         }
                     }
-                    else if (response.StatusDescription.ToString().ToUpper() == "UNAUTHORIZED")
+                    else if (response.StatusDescription.ToUpper() == "UNAUTHORIZED")
                     {
                         Respuesta = AppResources.Unauthorized;
                     }
-                    else if (response.StatusDescription.ToString().ToUpper() == "LOCKED")
+                    else if (response.StatusDescription.ToUpper() == "LOCKED")
                     {
                         Respuesta = AppResources.Locked;
                     }
