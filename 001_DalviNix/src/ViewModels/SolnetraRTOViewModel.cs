@@ -80,7 +80,7 @@ namespace DalviNix.ViewModels
 
             // A Seleccionado row with Tipo "2" must exist. Otherwise FindWithQuery returns null,
             // .Name throws, and the view model cannot be built.
-            OpenerName = dbConnection.FindWithQuery<Language>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2").Name;
+            OpenerName = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2").Name;
 
             //Timer actualizar cada 2 segundos; the next wait starts only when a poll has ended
             aTimer.Elapsed += (e,u) => { SolnetraEstado(); aTimer.Start(); };
@@ -94,17 +94,17 @@ namespace DalviNix.ViewModels
         {
             // The opener chosen with the page's arrows since this view model was built.
             OpenerName = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2")?.Name ?? "";
-            if(dbConnection.FindWithQuery<Language>("select * from Config where Name = ?", "Token") != null)
+            if(dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token") != null)
             {
                 Token = dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token").Value;
-                if (dbConnection.FindWithQuery<Language>("select * from Config where Name = ?", OpenerName) != null)
+                if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName) != null)
                 {
                     OpenerID = dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName).Value;
                     // The stored ID has its spaces removed, gets "2" prepended and is parsed as
                     // hex, then sent in decimal. Example: "1A 2B" becomes "21A2B", which is
                     // 0x21A2B = 137771.
-                    long HexedID = Int64.Parse("2" + OpenerID.Replace(" ", ""), System.Globalization.NumberStyles.HexNumber);
-                    Uri uriString = new Uri("https://api.solnetra.io/smartlock/" + HexedID.ToString());
+                    long smartlockId = Int64.Parse("2" + OpenerID.Replace(" ", ""), System.Globalization.NumberStyles.HexNumber);
+                    Uri uriString = new Uri("https://api.solnetra.io/smartlock/" + smartlockId.ToString());
                     ConnectionItem Conn = ConnectionManager.CurrentConnection;
                     // No request is made when the platform reports no connection.
                     if (Conn.Type == ConnectionType.Disconnected)
@@ -323,16 +323,16 @@ namespace DalviNix.ViewModels
         /// </summary>
         private void ClickButtonAsyncRTO()
         {
-            if (dbConnection.FindWithQuery<Language>("select * from Config where Name = ?", "Token") != null)
+            if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token") != null)
             {
                 Token = dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token").Value;
-                if (dbConnection.FindWithQuery<Language>("select * from Config where Name = ?", OpenerName) != null)
+                if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName) != null)
                 {
                     OpenerID = dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName).Value;
                     // Unlike the polling path, the hex prefix here comes from the stored row's
                     // Tipo. With Tipo "2" and Value "1A 2B", the result is the same 137771.
-                    long HexedID = Int64.Parse(dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName).Tipo + OpenerID.Replace(" ", ""), System.Globalization.NumberStyles.HexNumber);
-                    Uri uriString = new Uri("https://api.solnetra.io/smartlock/" + HexedID.ToString() + "/action");
+                    long smartlockId = Int64.Parse(dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName).Tipo + OpenerID.Replace(" ", ""), System.Globalization.NumberStyles.HexNumber);
+                    Uri uriString = new Uri("https://api.solnetra.io/smartlock/" + smartlockId.ToString() + "/action");
 
                     if (TextoRTO == "RTO OFF")
                     {
@@ -358,14 +358,14 @@ namespace DalviNix.ViewModels
         /// </summary>
         private void ClickButtonAsyncCTN()
         {
-            if (dbConnection.FindWithQuery<Language>("select * from Config where Name = ?", "Token") != null)
+            if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token") != null)
             {
                 Token = dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token").Value;
-                if (dbConnection.FindWithQuery<Language>("select * from Config where Name = ?", OpenerName) != null)
+                if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName) != null)
                 {
                     OpenerID = dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName).Value;
-                    long HexedID = Int64.Parse(dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName).Tipo + OpenerID.Replace(" ", ""), System.Globalization.NumberStyles.HexNumber);
-                    Uri uriString = new Uri("https://api.solnetra.io/smartlock/" + HexedID.ToString() + "/action");
+                    long smartlockId = Int64.Parse(dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", OpenerName).Tipo + OpenerID.Replace(" ", ""), System.Globalization.NumberStyles.HexNumber);
+                    Uri uriString = new Uri("https://api.solnetra.io/smartlock/" + smartlockId.ToString() + "/action");
 
                     if (TextoCTN == "CTN OFF")
                     {

@@ -182,9 +182,9 @@ namespace SolnetraLANRANO.ViewModels
                 // in the URL. For example, Tipo "3" and Value "1A 2B" give "31A2B", which is
                 // 203307. With no selected row both are empty, the parse throws, and the catch
                 // below shows its message.
-                var dec = long.Parse(Tipo + LockerID.Replace(" ", ""), NumberStyles.HexNumber);
+                var smartlockId = long.Parse(Tipo + LockerID.Replace(" ", ""), NumberStyles.HexNumber);
 
-                Uri Enlace = new Uri("https://api.solnetra.io/smartlock/" + dec.ToString() + "/action/unlock");
+                Uri Enlace = new Uri("https://api.solnetra.io/smartlock/" + smartlockId.ToString() + "/action/unlock");
                 SolnetraAction(Enlace);
             }
             catch (Exception Ex)
@@ -217,9 +217,9 @@ namespace SolnetraLANRANO.ViewModels
                 else
                     Token = "";
 
-                var dec = long.Parse(Tipo + LockerID.Replace(" ", ""), NumberStyles.HexNumber);
+                var smartlockId = long.Parse(Tipo + LockerID.Replace(" ", ""), NumberStyles.HexNumber);
 
-                Uri Enlace = new Uri("https://api.solnetra.io/smartlock/" + dec.ToString() + "/action/lock");
+                Uri Enlace = new Uri("https://api.solnetra.io/smartlock/" + smartlockId.ToString() + "/action/lock");
                 SolnetraAction(Enlace);
             }
             catch (Exception Ex)

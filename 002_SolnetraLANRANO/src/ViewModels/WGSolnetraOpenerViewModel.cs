@@ -167,10 +167,10 @@ namespace SolnetraLANRANO.ViewModels
                 // The "2" from Tipo becomes the leading hex digit, e.g. Value "1A 2B" gives
                 // "21A2B", which is 137771 in the URL. With no row the empty string fails to parse
                 // and the catch shows the error.
-                var dec = long.Parse(Tipo + OpenerID.Replace(" ", ""), NumberStyles.HexNumber);
+                var smartlockId = long.Parse(Tipo + OpenerID.Replace(" ", ""), NumberStyles.HexNumber);
 
                 // Uses the smartlock path with the unlock action.
-                Uri Enlace = new Uri("https://api.solnetra.io/smartlock/" + dec.ToString() + "/action/unlock");
+                Uri Enlace = new Uri("https://api.solnetra.io/smartlock/" + smartlockId.ToString() + "/action/unlock");
                 SolnetraAction(Enlace);
             }
             catch (Exception Ex)
