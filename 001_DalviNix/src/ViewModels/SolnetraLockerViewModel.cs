@@ -32,8 +32,8 @@ namespace DalviNix.ViewModels
         private Boolean Activado;
         public SolnetraLockerViewModel()
         {
-            ClickButtonCommandLockerLock = new Command(() => { ClickButtonAsyncLockerLock(); });
-            ClickButtonCommandLockerUnlock = new Command(() => { ClickButtonAsyncLockerUnlock(); });            
+            ClickButtonCommandLockerLock = new Command(() => { ClickButtonLockerLock(); });
+            ClickButtonCommandLockerUnlock = new Command(() => { ClickButtonLockerUnlock(); });            
             try
             {
                 if (dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo <> ? AND Tipo <> ?", "1", "2") != null)
@@ -135,7 +135,7 @@ namespace DalviNix.ViewModels
                 }
             }
         }
-        private void ClickButtonAsyncLockerUnlock()
+        private void ClickButtonLockerUnlock()
         {
             // The lock chosen with the page's arrows since this view model was built.
             LockerName = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo <> ? AND Tipo <> ?", "1", "2")?.Name ?? "";
@@ -166,7 +166,7 @@ namespace DalviNix.ViewModels
                 Toast.DisplayText(AppResources.EnterToken);
             }
         }
-        private void ClickButtonAsyncLockerLock()
+        private void ClickButtonLockerLock()
         {
             LockerName = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo <> ? AND Tipo <> ?", "1", "2")?.Name ?? "";
             if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token") != null)

@@ -30,7 +30,7 @@ namespace DalviNix.ViewModels
         private Boolean Activado;
         public SolnetraOpenerViewModel()
         {            
-            ClickButtonCommandOpenerUnlock = new Command(() => { ClickButtonAsyncOpenerUnlock(); });            
+            ClickButtonCommandOpenerUnlock = new Command(() => { ClickButtonOpenerUnlock(); });            
             try
             {
                 if (dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2") != null)
@@ -122,7 +122,7 @@ namespace DalviNix.ViewModels
                 }
             }
         }
-        private void ClickButtonAsyncOpenerUnlock()
+        private void ClickButtonOpenerUnlock()
         {
             // The opener chosen with the page's arrows since this view model was built.
             OpenerName = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2")?.Name ?? "";

@@ -75,8 +75,8 @@ namespace DalviNix.ViewModels
 
         public SolnetraRTOViewModel()
         {
-            ClickButtonCommandRTO = new Command(() => { ClickButtonAsyncRTO(); });
-            ClickButtonCommandCTN = new Command(() => { ClickButtonAsyncCTN(); });
+            ClickButtonCommandRTO = new Command(() => { ClickButtonRTO(); });
+            ClickButtonCommandCTN = new Command(() => { ClickButtonCTN(); });
 
             // A Seleccionado row with Tipo "2" must exist. Otherwise FindWithQuery returns null,
             // .Name throws, and the view model cannot be built.
@@ -321,7 +321,7 @@ namespace DalviNix.ViewModels
         /// The toggle is chosen only by the exact label text. "RTO OFF" sends "1", and every other
         /// label, including "RTO ON - 3", sends "2".
         /// </summary>
-        private void ClickButtonAsyncRTO()
+        private void ClickButtonRTO()
         {
             if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token") != null)
             {
@@ -356,7 +356,7 @@ namespace DalviNix.ViewModels
         /// <summary>
         /// Same flow as the RTO tap. Label "CTN OFF" sends "6", anything else sends "7".
         /// </summary>
-        private void ClickButtonAsyncCTN()
+        private void ClickButtonCTN()
         {
             if (dbConnection.FindWithQuery<Config>("select * from Config where Name = ?", "Token") != null)
             {

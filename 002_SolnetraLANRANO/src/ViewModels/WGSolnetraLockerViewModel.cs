@@ -51,8 +51,8 @@ namespace SolnetraLANRANO.ViewModels
         public WGSolnetraLockerViewModel()
         {
             // Acciones
-            ClickButtonCommandLockerLock = new Command(() => ClickButtonAsyncLockerLock());
-            ClickButtonCommandLockerUnlock = new Command(() => ClickButtonAsyncLockerUnlock());
+            ClickButtonCommandLockerLock = new Command(() => ClickButtonLockerLock());
+            ClickButtonCommandLockerUnlock = new Command(() => ClickButtonLockerUnlock());
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace SolnetraLANRANO.ViewModels
             }
         }
 
-        void ClickButtonAsyncLockerUnlock()
+        void ClickButtonLockerUnlock()
         {
             try
             {
@@ -196,7 +196,7 @@ namespace SolnetraLANRANO.ViewModels
         /// <summary>
         /// Same steps as unlock; only the action path differs.
         /// </summary>
-        void ClickButtonAsyncLockerLock()
+        void ClickButtonLockerLock()
         {
             try
             {

@@ -45,7 +45,7 @@ namespace SolnetraLANRANO.ViewModels
         public WGSolnetraOpenerViewModel()
         {
             // Acciones
-            ClickButtonCommandOpenerUnlock = new Command(() => ClickButtonAsyncOpenerUnlock());
+            ClickButtonCommandOpenerUnlock = new Command(() => ClickButtonOpenerUnlock());
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace SolnetraLANRANO.ViewModels
             }
         }
 
-        void ClickButtonAsyncOpenerUnlock()
+        void ClickButtonOpenerUnlock()
         {
             try
             {
