@@ -41,7 +41,6 @@ namespace DalviNix.ViewModels
 		{
             ClickButtonCommandConfig = new Command(() => { ClickButtonSave(); });
             ClickButtonCommandConfigId = new Command(() => { ClickButtonConfigID(); });
-            Configs = new List<Config>();
             Configs = dbConnection.Query<Config>("SELECT * FROM Config ORDER BY Id ASC");
             // Pads the list to ten slots so slot 0 (the token) and the device slots always exist
             // for binding and indexing.

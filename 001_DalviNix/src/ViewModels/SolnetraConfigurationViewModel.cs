@@ -35,7 +35,6 @@ namespace DalviNix.ViewModels
         public SolnetraConfigurationViewModel()
         {
             ClickButtonCommandConfig = new Command(() => { ClickButtonSave(); });
-            Configurations = new List<Models.Configuration>();
             Configurations = dbConnection.Query<Models.Configuration>("SELECT * FROM Configuration ORDER BY Id ASC");
             // Pads from the loaded count up to ten; if the table already holds ten or more rows,
             // nothing is added.

@@ -18,13 +18,12 @@ namespace DalviNix.ViewModels
         {
             // FindWithQuery returns null when no row matches, so a missing language row makes
             // .Flag throw here.
-            var opts = new List<Language> {                
+            Languages = new List<Language> {                
                 new Language { Name = "English", Flag = dbConnection.FindWithQuery<Language>("select * from Language where Name = ?", "English").Flag } ,
                 new Language { Name = "Español", Flag = dbConnection.FindWithQuery<Language>("select * from Language where Name = ?", "Español").Flag },
                 new Language { Name = "Français", Flag = dbConnection.FindWithQuery<Language>("select * from Language where Name = ?", "Français").Flag },
                 new Language { Name = "Deutsch", Flag = dbConnection.FindWithQuery<Language>("select * from Language where Name = ?", "Deutsch").Flag }
             };
-            Languages = opts;
         }
     }
 }

@@ -17,14 +17,13 @@ namespace DalviNix.ViewModels
         public IList<Option> Options { get; private set; }
         public SolnetraMenuViewModel()
         {
-            var opts = new List<Option>
+            Options = new List<Option>
           {
               new Option { Name = AppResources.OptionDevice , Icon = "opener100.png" } ,
               new Option { Name = AppResources.OptionLanguage , Icon = dbConnection.FindWithQuery<Language>("select * from Language where Active = ?", true).Flag } ,
               new Option { Name = AppResources.OptionConfiguration , Icon = "configuration.png" } ,
               new Option { Name = AppResources.OptionAbout , Icon = "Information.png" }
           };
-            Options = opts;
         }
     }
 }

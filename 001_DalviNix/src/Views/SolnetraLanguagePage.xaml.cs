@@ -47,7 +47,6 @@ namespace DalviNix.Views
 
         private void OnListViewItemTapped(object sender, ItemTappedEventArgs e)
         {
-            var item = e.Item;
         }
     }
 }

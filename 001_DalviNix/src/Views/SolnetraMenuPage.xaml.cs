@@ -64,7 +64,6 @@ namespace DalviNix.Views
         /// </summary>
         private void OnListViewItemTapped(object sender, ItemTappedEventArgs e)
         {
-            var item = e.Item;
         }
         
         /// <summary>

@@ -51,8 +51,8 @@ namespace DalviNix.Views
             label.Text = Configs[clickTotal].Name ?? "";
             // The Seleccionado row takes the Name, Tipo and Value of the Config row matching the
             // shown name, and Update rewrites the stored choice that the page shows.
-            Seleccionado configuraciones = new Seleccionado { Id = Seleccionados[0].Id, Name = label.Text, Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo, Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value };
-            dbConnection.Update(configuraciones);
+            Seleccionado seleccionado = new Seleccionado { Id = Seleccionados[0].Id, Name = label.Text, Tipo = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo, Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value };
+            dbConnection.Update(seleccionado);
         }
         void OnImageButtonClickedLeft(object sender, System.EventArgs e)
         {
@@ -60,8 +60,8 @@ namespace DalviNix.Views
             if (clickTotal > 0) clickTotal--;
             else clickTotal = Configs.Count - 1;
             label.Text = Configs[clickTotal].Name ?? "";
-            Seleccionado configuraciones = new Seleccionado { Id = Seleccionados[0].Id, Name = label.Text, Tipo= dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo, Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value };
-            dbConnection.Update(configuraciones);
+            Seleccionado seleccionado = new Seleccionado { Id = Seleccionados[0].Id, Name = label.Text, Tipo= dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Tipo, Value = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Name = ?", label.Text).Value };
+            dbConnection.Update(seleccionado);
         }
     }
 }

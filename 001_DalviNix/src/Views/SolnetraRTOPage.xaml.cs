@@ -40,30 +40,26 @@ namespace DalviNix.Views
             Seleccionados = new List<Seleccionado>();
 
 
-            var restab = dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Tipo = ?", "2");
-
-            if (restab != null)
+            if (dbConnection.FindWithQuery<Config>("SELECT * FROM Config WHERE Tipo = ?", "2") != null)
             {
                 this.Configs = dbConnection.Query<Config>("SELECT * FROM Config WHERE Tipo = '2' ORDER BY Id ASC");
 
             }
             else
             {
-                var res = new Config();
-                res.Id = 0;
-                res.Tipo = "";
-                res.Name = "";
-                res.Value = "";
-                this.Configs.Add(res);
+                var config = new Config();
+                config.Id = 0;
+                config.Tipo = "";
+                config.Name = "";
+                config.Value = "";
+                this.Configs.Add(config);
             }
             // Arrows show only when there is more than one entry to step through.
             flechaDerecha.IsVisible = Configs.Count > 1;
             flechaIzquierda.IsVisible = Configs.Count > 1;
 
 
-            var select = dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2");
-
-            if (select != null)
+            if (dbConnection.FindWithQuery<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = ?", "2") != null)
             {
                 this.Seleccionados = dbConnection.Query<Seleccionado>("SELECT * FROM Seleccionado WHERE Tipo = '2' ORDER BY Id ASC");
                 // Shows the first stored selection; clickTotal is always 0 here.
@@ -74,12 +70,12 @@ namespace DalviNix.Views
             }
             else
             {
-                var res = new Seleccionado();
-                res.Id = 0;
-                res.Tipo = "";
-                res.Name = "";
-                res.Value = "";
-                this.Seleccionados.Add(res);
+                var seleccionado = new Seleccionado();
+                seleccionado.Id = 0;
+                seleccionado.Tipo = "";
+                seleccionado.Name = "";
+                seleccionado.Value = "";
+                this.Seleccionados.Add(seleccionado);
                 label.Text = Configs[clickTotal].Name ?? "";
             }
 
@@ -104,7 +100,7 @@ namespace DalviNix.Views
             label.Text = Configs[clickTotal].Name ?? "";
 
             //Update
-            var db = new Seleccionado
+            var seleccionado = new Seleccionado
             {
                 Id = Seleccionados[0].Id,
                 Name = label.Text,
@@ -113,7 +109,7 @@ namespace DalviNix.Views
 
             };
             // Save changes to the database
-            dbConnection.Update(db);
+            dbConnection.Update(seleccionado);
         }
 
         private void OnImageButtonClickedLeft(object sender, EventArgs e)
@@ -133,7 +129,7 @@ namespace DalviNix.Views
             label.Text = Configs[clickTotal].Name ?? "";
 
             //Update
-            var db = new Seleccionado
+            var seleccionado = new Seleccionado
             {
                 Id = Seleccionados[0].Id,
                 Name = label.Text,
@@ -142,7 +138,7 @@ namespace DalviNix.Views
 
             };
             // Save changes to the database
-            dbConnection.Update(db);
+            dbConnection.Update(seleccionado);
         }
     }
 }
