@@ -172,28 +172,26 @@ namespace DalviNix.ViewModels
                 Toast.DisplayText(AppResources.EnterToken);
                 return;
             }
-                dbConnection.DropTable<Config>();
-                dbConnection.CreateTable<Config>();
-                for (Int32 i = 0; i <= Configs.Count - 1; i++)
-                {                    
-                    Config item_config = new Config() { Id = i, Tipo = Configs[i].Tipo, Name = Configs[i].Name, Value = Configs[i].Value };
-                    // Slots with an empty Value are skipped, and nothing is saved at all while the
-                    // token in slot 0 is empty.
-                    if(!String.IsNullOrEmpty(item_config.Value))
-                        if(!String.IsNullOrEmpty(Configs[0].Value))
-                        {
-                            dbConnection.Insert(item_config);
-                            // Only device slots have a Tipo; the token slot is skipped here, so
-                            // only devices reach the Seleccionado table.
-                            if (!String.IsNullOrEmpty(Configs[i].Tipo))
-                            {
-                                Seleccionado item_seleccionado = new Seleccionado() { Id = i, Name = Configs[i].Name, Tipo = Configs[i].Tipo, Value = Configs[i].Value };
-                                // Update touches only rows that already exist in Seleccionado with
-                                // the same Id; it does not insert new ones.
-                                dbConnection.Update(item_seleccionado);
-                            }
-                        }
+            dbConnection.DropTable<Config>();
+            dbConnection.CreateTable<Config>();
+            for (Int32 i = 0; i <= Configs.Count - 1; i++)
+            {
+                Config item_config = new Config() { Id = i, Tipo = Configs[i].Tipo, Name = Configs[i].Name, Value = Configs[i].Value };
+                // Slots with an empty Value are skipped.
+                if(!String.IsNullOrEmpty(item_config.Value))
+                {
+                    dbConnection.Insert(item_config);
+                    // Only device slots have a Tipo; the token slot is skipped here, so
+                    // only devices reach the Seleccionado table.
+                    if (!String.IsNullOrEmpty(Configs[i].Tipo))
+                    {
+                        Seleccionado item_seleccionado = new Seleccionado() { Id = i, Name = Configs[i].Name, Tipo = Configs[i].Tipo, Value = Configs[i].Value };
+                        // Update touches only rows that already exist in Seleccionado with
+                        // the same Id; it does not insert new ones.
+                        dbConnection.Update(item_seleccionado);
+                    }
                 }
+            }
             Toast.DisplayText(AppResources.OK);
         }
         private void ClickButtonConfigID()
