@@ -13,8 +13,8 @@ using static Solnetra.Tests.WatchRun;
 namespace Solnetra.Tests
 {
     /// <summary>
-    /// Jobs 4, 8, 9 and 10: the device set-up, the lock, opener and RTO pages, against the
-    /// service stand-in with the office account (two locks and an opener).
+    /// The device set-up, the lock, opener and RTO pages, against the service stand-in with the
+    /// office account (two locks and an opener).
     /// </summary>
     public class DeviceTests
     {

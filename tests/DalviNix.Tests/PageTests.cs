@@ -5,7 +5,7 @@ using static Solnetra.Tests.WatchRun;
 namespace Solnetra.Tests
 {
     /// <summary>
-    /// Jobs 2, 3 and 7: the app's pages, its menu and the about page, driven by gestures.
+    /// The app's pages, its menu and the about page, driven by gestures.
     /// </summary>
     public class PageTests
     {

@@ -8,7 +8,7 @@ using static Solnetra.Tests.WatchRun;
 namespace Solnetra.Tests
 {
     /// <summary>
-    /// Jobs 5 and 6: the language and vibration settings, stored and used on the next start.
+    /// The language and vibration settings, stored and used on the next start.
     /// </summary>
     public class SettingsTests
     {

@@ -7,8 +7,8 @@ using Xunit;
 namespace Solnetra.Tests
 {
     /// <summary>
-    /// Job 1: the app's start creates AppConfig.db3 with its default rows, applies the stored
-    /// language and shows the main page.
+    /// The app's start creates AppConfig.db3 with its default rows, applies the stored language
+    /// and shows the main page.
     /// </summary>
     public class StartTests
     {

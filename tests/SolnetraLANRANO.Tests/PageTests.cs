@@ -8,8 +8,8 @@ using static Solnetra.Tests.WatchRun;
 namespace Solnetra.Tests
 {
     /// <summary>
-    /// Jobs 11, 12 and 13: the widget's status and its lock and opener pages, with the home
-    /// account (a lock and an opener) set up in the app.
+    /// The widget's status and its lock and opener pages, with the home account (a lock and an
+    /// opener) set up in the app.
     /// </summary>
     public class PageTests
     {

@@ -4,8 +4,8 @@ using Xunit;
 namespace Solnetra.Tests
 {
     /// <summary>
-    /// Job 11: the widget's start says what the settings that the app stored call for, in the
-    /// stored language.
+    /// The widget's start says what the settings that the app stored call for, in the stored
+    /// language.
     /// </summary>
     public class StartTests
     {
