@@ -6,11 +6,10 @@ using DalviNix.Resources;
 
 namespace DalviNix.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-
     /// <summary>
     /// Class of the page containing options for the Solnetra software
     /// </summary>
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SolnetraMenuPage : ContentPage
     {
 
